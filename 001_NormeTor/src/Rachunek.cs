@@ -1,0 +1,27 @@
+namespace NormeTor
+{
+    public class Rachunek
+    {
+        public int ID { get; set; }
+        public string Nazwa { get; set; }
+        public string Waluta { get; set; }
+        public bool Podstawowy { get; set; }
+
+        /// <summary>
+        /// Podstawowy defaults to false; Waluta is never set by either constructor.
+        /// </summary>
+        public Rachunek(int id, string nazwa)
+        {
+            ID = id;
+            Nazwa = nazwa;
+            Podstawowy = false;
+        }
+
+        public Rachunek(int id, string nazwa, bool podstawowy)
+        {
+            ID = id;
+            Nazwa = nazwa;
+            Podstawowy = podstawowy;
+        }
+    }
+}
