@@ -12,7 +12,7 @@ namespace NormeTor
         /// </summary>
         private SubiektDokumentEnum PobierzTypDok(ETypDokumentu_HandloMag typDok)
         {
-            if (typDok == ETypDokumentu_HandloMag.RW_Costam)
+            if (typDok == ETypDokumentu_HandloMag.ZK)
             {
                 return SubiektDokumentEnum.gtaSubiektDokumentZK;
             }
@@ -40,7 +40,7 @@ namespace NormeTor
             {
                 return SubiektDokumentEnum.gtaSubiektDokumentPZ;
             }
-            else if (typDok == ETypDokumentu_HandloMag.PZ_z_FZ)
+            else if (typDok == ETypDokumentu_HandloMag.PZv)
             {
                 return SubiektDokumentEnum.gtaSubiektDokumentPZv;
             }
@@ -56,7 +56,7 @@ namespace NormeTor
             {
                 return SubiektDokumentEnum.gtaSubiektDokumentWZ;
             }
-            else if (typDok == ETypDokumentu_HandloMag.WZ_z_FS)
+            else if (typDok == ETypDokumentu_HandloMag.WZv)
             {
                 return SubiektDokumentEnum.gtaSubiektDokumentWZv;
             }
@@ -82,56 +82,6 @@ namespace NormeTor
                 bledy_do_zgloszenia = bledy_do_zgloszenia + blad.Opis + "; ";
 
             return bledy_do_zgloszenia;
-        }
-
-        /// <summary>
-        /// Picks the creation routine from the document kind and returns that routine's response
-        /// unchanged.
-        /// </summary>
-        public string Utworz(erpLinker_EDI_XML.EDocument preDokument)
-        {
-            string resp = "";
-
-            // Checked first so a missing kind gets its own message; otherwise every comparison
-            // below is false and it would be reported as an unsupported type with an empty name.
-            if (!preDokument.Type.HasValue)
-            {
-                throw new Exception("Nie ustawiono typu dokumentu EDocument");
-            }
-
-            if (preDokument.Type == erpLinker_EDI_XML.EDocumentType.ZamowienieOdbiorcy ||
-                preDokument.Type == erpLinker_EDI_XML.EDocumentType.Zamowienie)
-            {
-                resp = UtworzDokSprzedazowy(preDokument);
-            }
-            else if (preDokument.Type == erpLinker_EDI_XML.EDocumentType.ZamowienieOd ||
-                         preDokument.Type == erpLinker_EDI_XML.EDocumentType.ZamowienieDo)
-            {
-                resp = UtworzZK(preDokument);
-            }
-            else if (preDokument.Type == erpLinker_EDI_XML.EDocumentType.ZamowienieOdDost)
-            {
-                resp = UtworzZD(preDokument);
-            }
-            else if (preDokument.Type == erpLinker_EDI_XML.EDocumentType.ZapytanieOfertowe)
-            {
-                resp = UtworzDokZakupu(preDokument);
-            }
-
-            else if (preDokument.Type == erpLinker_EDI_XML.EDocumentType.DostawaOdbiorcy ||
-                         preDokument.Type == erpLinker_EDI_XML.EDocumentType.DostawaOd)
-            {
-                resp = UtworzMagazynowy(preDokument);
-            }
-
-            else
-            {
-                // Unlike PobierzTypDok, this dispatch never falls back to a default and throws for
-                // any kind not listed.
-                throw new Exception("Nieobsługiwany typ dokumentu: " + preDokument.Type);
-            }
-
-            return resp;
         }
     }
 }

@@ -1,5 +1,4 @@
 using InsERT;
-using SGTModel;
 
 #nullable enable
 

@@ -1,7 +1,4 @@
-using zenrilor.Calculations;
 using zenrilor.PreEncjeERP;
-using zenrilor.Soap;
-using zenrilor.String;
 using GusGetterClient;
 using InsERT;
 using Microsoft.Win32;
@@ -232,10 +229,11 @@ namespace NormeTor
                         {
                             DbRetUni duplikat = null;
                             // For these types the duplicate check covers the whole warehouse; for
-                            // other types it is limited to the document's contractor.
+                            // other types it is limited to the document's contractor, if it
+                            // has one.
                             if (tdh.Typ == ETypDokumentu_HandloMag.EPP || tdh.Typ == ETypDokumentu_HandloMag.EZam || tdh.Typ == ETypDokumentu_HandloMag.EWZ || tdh.Typ == ETypDokumentu_HandloMag.EKorektaSp)
                                 duplikat = ZnajdzWgNrOryg(preDokument.NumerZewnetrzny, tdh, Sub.MagazynId);
-                            else duplikat = ZnajdzWgNrOryg(preDokument.NumerZewnetrzny, tdh, Sub.MagazynId, sd.KontrahentId);
+                            else duplikat = ZnajdzWgNrOryg(preDokument.NumerZewnetrzny, tdh, Sub.MagazynId, DBNull.Value.Equals(sd.KontrahentId) ? 0 : (int)sd.KontrahentId);
                             if (duplikat != null)
                                 throw new Exception("Istnieje już taki dokument na tym magazynie - " + duplikat.Numer);
                         }

@@ -188,7 +188,7 @@ namespace NormeTor
                     {
                         // Only a purchase invoice is rejected when both numbers are blank; other
                         // purchase document types go on without an original number.
-                        if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.FakturaZakupu)
+                        if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.FZ)
                         {
                             throw new Exception("Faktura zakupu musi posiadać numer oryginału");
                         }

@@ -26,7 +26,7 @@ namespace NormeTor
                     catch (Exception ex)
                     {
                         if (Worker != null)
-                            Worker.ReportProgress(-1, new WiadomoscLoga("Błąd podczas ustawiania formy płatności: " + ex.Message, ERodzajInfo.Błąd));
+                            Worker.ReportProgress(-1, new WiadomoscLoga("Błąd podczas ustawiania formy płatności: " + ex.Message, ERodzajInfo.Blad));
                     }
                     UstawStatus(d, preDokument);
                     // An empty external number skips the duplicate check.
@@ -38,7 +38,7 @@ namespace NormeTor
                             // Runs only after preparation has set the contractor and before
                             // Zapisz, so a duplicate external number in this warehouse aborts
                             // without saving.
-                            DbRetUni istniejacy = ZnajdzWgNrOryg(preDokument.NumerZewnetrzny, typ, Sub.MagazynId, d.KontrahentId);
+                            DbRetUni istniejacy = ZnajdzWgNrOryg(preDokument.NumerZewnetrzny, typ, Sub.MagazynId, DBNull.Value.Equals(d.KontrahentId) ? 0 : (int)d.KontrahentId);
                             if (istniejacy != null)
                                 throw new Exception("Istnieje już taki dokument na tym magazynie - " + istniejacy.Numer);
                         }

@@ -129,13 +129,13 @@ namespace NormeTor
                 case ETypDokumentu_HandloMag.FS:
                     dokument = DokManager.DodajFS();
                     break;
-                case ETypDokumentu_HandloMag.KFS:
+                case ETypDokumentu_HandloMag.FS_k:
                     dokument = DokManager.DodajKFS();
                     break;
                 case ETypDokumentu_HandloMag.FZ:
                     dokument = DokManager.DodajFZ();
                     break;
-                case ETypDokumentu_HandloMag.KFZ:
+                case ETypDokumentu_HandloMag.FZ_k:
                     dokument = DokManager.DodajKFZ();
                     break;
                 case ETypDokumentu_HandloMag.MM:

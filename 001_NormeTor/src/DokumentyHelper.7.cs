@@ -1,7 +1,5 @@
 using zenrilor.PreEncjeERP;
-using GET_SUBIEKT;
 using InsERT;
-using NormeTor.Entities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +22,7 @@ namespace NormeTor
 
             if (preDokument.TypDokumentu.HasValue)
             {
-                if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.ZamowienieOdbiorcy || preDokument.TypDokumentu == ETypDokumentu_HandloMag.ZamowienieDoDostawcy)
+                if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.ZK || preDokument.TypDokumentu == ETypDokumentu_HandloMag.ZD)
                 {
                     // Customer and supplier orders are computed from gross prices. This is set
                     // before any line is added.
@@ -248,7 +246,7 @@ namespace NormeTor
                         poz2.Opis = preDokument.Produkty[i].OpisPozycji;
                         // A delivery code is copied only for internal issue, warehouse receipt and
                         // warehouse issue documents.
-                        if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.WydanieWewnetrzne || preDokument.TypDokumentu == ETypDokumentu_HandloMag.PrzyjecieMagazynowe || preDokument.TypDokumentu == ETypDokumentu_HandloMag.WydanieMagazynowe)
+                        if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.RW || preDokument.TypDokumentu == ETypDokumentu_HandloMag.PZ || preDokument.TypDokumentu == ETypDokumentu_HandloMag.WZ)
                         {
                             poz2.KodDostawy = preDokument.Produkty[i].KodDostawy;
                         }

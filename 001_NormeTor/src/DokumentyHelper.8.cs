@@ -71,7 +71,7 @@ namespace NormeTor
                         // A missing transport item is created as a service. Its symbol, name and
                         // description are all the transport text, so later runs find it by
                         // description on the first lookup.
-                        PreTowar pTowar = new PreTowar(PreTowar.ERodzajTowaru.Usługa);
+                        PreTowar pTowar = new PreTowar(PreTowar.ERodzajTowaru.Usluga);
                         pTowar.Symbol = preDokument.UslugaTransportu;
                         pTowar.Nazwa = preDokument.UslugaTransportu;
                         pTowar.Opis = preDokument.UslugaTransportu;
@@ -231,7 +231,7 @@ namespace NormeTor
             {
                 try
                 {
-                    if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.ZamowienieOdbiorcy)
+                    if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.ZK)
                     {
                         if (NormeTor.Ustawienia.RezerwujStanyZK)
                         {
@@ -449,11 +449,11 @@ namespace NormeTor
         /// </summary>
         private void UstawRodzajTransakcjiVAT(SuDokument dok, ERodzajTransakcjiVAT rodzajTransVat)
         {
-            if (rodzajTransVat == ERodzajTransakcjiVAT.ZakupKrajowy)
+            if (rodzajTransVat == ERodzajTransakcjiVAT.K)
             {
                 dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransZakupKrajowy;
             }
-            else if (rodzajTransVat == ERodzajTransakcjiVAT.ImportTowarówSpozaUE)
+            else if (rodzajTransVat == ERodzajTransakcjiVAT.IM)
             {
                 dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransImportTowarowSpozaUE;
             }
@@ -461,7 +461,7 @@ namespace NormeTor
             {
                 dok.TransakcjaRodzajOperacjiVat = 4;
             }
-            else if (rodzajTransVat == ERodzajTransakcjiVAT.OdwrotneObciążenie)
+            else if (rodzajTransVat == ERodzajTransakcjiVAT.OOZ)
             {
                 dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransOdwrotneObciazenie;
             }
@@ -477,15 +477,15 @@ namespace NormeTor
             {
                 dok.TransakcjaRodzajOperacjiVat = 23;
             }
-            else if (rodzajTransVat == ERodzajTransakcjiVAT.SprzedażPozaTerytoriumKraju)
+            else if (rodzajTransVat == ERodzajTransakcjiVAT.SPTK)
             {
                 dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransSprzedazPozaTerytoriumKraju;
             }
-            else if (rodzajTransVat == ERodzajTransakcjiVAT.WewnątrzwspólnNabyciTowarów)
+            else if (rodzajTransVat == ERodzajTransakcjiVAT.WNT)
             {
                 dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransWewnatrzwspolNabycieTowarow;
             }
-            else if (rodzajTransVat == ERodzajTransakcjiVAT.TransakcjaTrójstronnaNabycie)
+            else if (rodzajTransVat == ERodzajTransakcjiVAT.WTTN)
             {
                 dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransTransakcjaTrojstronnaNabycie;
             }
@@ -493,7 +493,7 @@ namespace NormeTor
             {
                 dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransImportTowarowSpozaUE;
             }
-            else if (rodzajTransVat == ERodzajTransakcjiVAT.ŚwiadczenieUsługUEMiejscemŚwiadczeniaKraj)
+            else if (rodzajTransVat == ERodzajTransakcjiVAT.IMU)
             {
                 dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransImportUslug;
             }
@@ -525,7 +525,7 @@ namespace NormeTor
             {
                 dok.TransakcjaRodzajOperacjiVat = 19;
             }
-            else if (rodzajTransVat == ERodzajTransakcjiVAT.TransakcjaTrójstronnaSprzedaż)
+            else if (rodzajTransVat == ERodzajTransakcjiVAT.WTTD)
             {
                 dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransTransakcjaTrojstronnaNabycie;
             }

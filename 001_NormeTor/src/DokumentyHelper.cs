@@ -45,9 +45,9 @@ namespace NormeTor
 
             if (TypyDokumentow_HandloMag.Sprzedazowe().Any(t => t.Typ == preDokument.TypDokumentu))
                 id = UtworzDokSprzedazowy(preDokument);
-            else if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.Przyjecie_Z_Zewnatrz)
+            else if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.ZK)
                 id = UtworzZK(preDokument);
-            else if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.DokumentZewnetrznyDostawcy)
+            else if (preDokument.TypDokumentu == ETypDokumentu_HandloMag.ZD)
                 id = UtworzZD(preDokument);
             else if (TypyDokumentow_HandloMag.Zakupowe().Any(t => t.Typ == preDokument.TypDokumentu))
                 id = UtworzDokZakupu(preDokument);

@@ -1,4 +1,5 @@
 using InsERT;
+using zenrilor.PreEncjeERP;
 
 namespace NormeTor
 {

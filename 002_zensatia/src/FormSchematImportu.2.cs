@@ -8,7 +8,6 @@ using NormeTor;
 using System.Xml.Serialization;
 using System.IO;
 using zenrilor.PreEncjeERP;
-using ApiNexo.EdiXmlHandling;
 
 namespace zensatia
 {
@@ -107,17 +106,17 @@ namespace zensatia
                     // sprawdź czy wybrany typ dokumentu jest typem wewnętrznym
                     var czyZnaczonTypDokumentuWPliku = NormeTor.TypyDokumentow_HandloMag.Wewnetrzne().Where(x => x.Typ == tworzonySchemat.TypDokumentu.Typ).FirstOrDefault();
 
-                    // Checked only for file-based schemes (any type but InnaLokalizacja) when the
+                    // Checked only for file-based schemes (any type but XML) when the
                     // item is not picked by hand. A mapped field must be named "Towar-" plus the
                     // chosen recognition mode, compared case-insensitively; for example mode
-                    // "Symbol" needs a column mapped to "towar-symbol". NazwaSymbolKodDostawcy is
+                    // "Symbol" needs a column mapped to "towar-symbol". Dowolne is
                     // exempt from the check.
-                    if (tworzonySchemat.TypPliku != ETypPliku.InnaLokalizacja && !tworzonySchemat.TowarWybranyRecznie() && !tworzonySchemat.ListaZmapowanychPolSchematu.Any(p => p.WybranePole.Nazwa.ToLower() == "towar-" + towarParam.Nazwa.ToLower()) && towarParam.RozpoznawanieWg != ERozpoznajTowarWg.NazwaSymbolKodDostawcy)
+                    if (tworzonySchemat.TypPliku != ETypPliku.XML && !tworzonySchemat.TowarWybranyRecznie() && !tworzonySchemat.ListaZmapowanychPolSchematu.Any(p => p.WybranePole.Nazwa.ToLower() == "towar-" + towarParam.Nazwa.ToLower()) && towarParam.RozpoznawanieWg != ERozpoznajTowarWg.Dowolne)
                     {
                         // rozpoznaje towar wg pól ale nie znalazł takiego pola na schemacie
                         MessageBox.Show("Do rozpoznawania towarów wybrano pole, którego nie zaznaczono na schemacie. Zmień sposób rozpoznawania towarów lub cofnij się i na schemacie wybierz kolumnę z polem Towar-" + towarParam.Nazwa, "Błędne pole", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    else if (tworzonySchemat.TypPliku != ETypPliku.InnaLokalizacja && !tworzonySchemat.KontrahentyWybranyRecznie() && czyZnaczonTypDokumentuWPliku == null && !tworzonySchemat.ListaZmapowanychPolSchematu.Any(p => p.WybranePole.Nazwa.ToLower() == "klient-" + khParam.Nazwa.ToLower()) && khParam.RozpoznawanieWg != ERozpoznajKontrahentaWg.NazwaNipMailKod)
+                    else if (tworzonySchemat.TypPliku != ETypPliku.XML && !tworzonySchemat.KontrahentyWybranyRecznie() && czyZnaczonTypDokumentuWPliku == null && !tworzonySchemat.ListaZmapowanychPolSchematu.Any(p => p.WybranePole.Nazwa.ToLower() == "klient-" + khParam.Nazwa.ToLower()) && khParam.RozpoznawanieWg != ERozpoznajKontrahentaWg.Dowolne)
                     {
                         // rozpoznaje kontrahenta po polach ale nie znalazł pola w schemacie
                         MessageBox.Show("Do rozpoznawania kontrahentów wybrano pole, którego nie zaznaczono na schemacie. Zmień sposób rozpoznawania kontrahentów lub cofnij się i na schemacie wybierz kolumnę z polem Klient-" + khParam.Nazwa, "Błędne pole", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -450,7 +449,7 @@ namespace zensatia
                 {
                     OtworzWyborFolderu();
                 }
-                else if (tworzonySchemat.TypPliku == ETypPliku.InnaLokalizacja)
+                else if (tworzonySchemat.TypPliku == ETypPliku.XML)
                 {
                     OtworzWyborFolderu();
                 }
@@ -503,7 +502,7 @@ namespace zensatia
                     bool plikiOdpowiedniegoTypuZnaleziono = false;
 
                     // sprawdź czy na serwerze ftp sa pliki o wybranym rozszerzeniu
-                    if (tworzonySchemat.TypPliku == ETypPliku.InnaLokalizacja || tworzonySchemat.TypPliku == ETypPliku.Schemat)
+                    if (tworzonySchemat.TypPliku == ETypPliku.XML || tworzonySchemat.TypPliku == ETypPliku.Schemat)
                     {
                         if (listaPlikow.Any(p => p.ToLower().EndsWith(".xml") || (p.ToLower().EndsWith(".csv")) 
                                                                                                 || (p.ToLower().EndsWith(".txt")) 
@@ -546,7 +545,7 @@ namespace zensatia
                         {
                             string nazwaPliku = textBoxFtpNazwaPliku.Text;
                             // pobierz pierwszy plik dla genriacji schematu
-                            if (tworzonySchemat.TypPliku == ETypPliku.JedenPlik_JedenDokument || tworzonySchemat.TypPliku == ETypPliku.InnaLokalizacja)
+                            if (tworzonySchemat.TypPliku == ETypPliku.JedenPlik_JedenDokument || tworzonySchemat.TypPliku == ETypPliku.XML)
                             {
                                 nazwaPliku = listaPlikow.FirstOrDefault(x => x.ToLower().EndsWith(".csv") || x.ToLower().EndsWith(".xls") 
                                      || x.ToLower().EndsWith(".xlsx") || x.ToLower().EndsWith(".xml") 
@@ -569,7 +568,7 @@ namespace zensatia
                             }
                         }
                     }
-                    else if (tworzonySchemat.TypPliku == ETypPliku.InnaLokalizacja)
+                    else if (tworzonySchemat.TypPliku == ETypPliku.XML)
                     {
                         labelStatusPolaczeniaFTP.Text = "Połączono";
                         labelStatusPolaczeniaFTP.ForeColor = Color.DarkGreen;

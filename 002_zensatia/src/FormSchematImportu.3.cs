@@ -364,24 +364,22 @@ namespace zensatia
 
             if (typDok != null)
             {
-                if (typDok.Typ == ETypDokumentu_HandloMag.PrzyjecieWewnetrzne)
+                if (typDok.Typ == ETypDokumentu_HandloMag.PW)
                     checkBoxUsuwajPoprzedniePW.Enabled = true;
                 else
                     checkBoxUsuwajPoprzedniePW.Enabled = false;
 
-                if (typDok.Typ == ETypDokumentu_HandloMag.ZamowienieOdKlienta)
+                if (typDok.Typ == ETypDokumentu_HandloMag.ZK)
                     checkBoxRezerwujStanyZK.Enabled = true;
                 else
                     checkBoxRezerwujStanyZK.Enabled = false;
 
                 // Skipping reservations is allowed only for the document types listed here.
-                if (typDok.Typ == ETypDokumentu_HandloMag.ListTransportowy
-                    || typDok.Typ == ETypDokumentu_HandloMag.FakturaSprzedazy
-                    || typDok.Typ == ETypDokumentu_HandloMag.FakturaZaliczkowa
-                    || typDok.Typ == ETypDokumentu_HandloMag.FakturaKorygujaca
-                    || typDok.Typ == ETypDokumentu_HandloMag.WydanieZewnetrzne
-                    || typDok.Typ == ETypDokumentu_HandloMag.ZamowienieDoDostawcy
-                    || typDok.Typ == ETypDokumentu_HandloMag.ZamowienieWewnetrzne)
+                if (typDok.Typ == ETypDokumentu_HandloMag.FS
+                    || typDok.Typ == ETypDokumentu_HandloMag.FSzal
+                    || typDok.Typ == ETypDokumentu_HandloMag.FS_k
+                    || typDok.Typ == ETypDokumentu_HandloMag.WZ
+                    || typDok.Typ == ETypDokumentu_HandloMag.ZD)
                     checkBoxPomijajRezerwacje.Enabled = true;
                 else
                     checkBoxPomijajRezerwacje.Enabled = false;

@@ -1,12 +1,5 @@
-using zenrilor_dodatki_nexo;
-using zenrilor_dodatki_nexo.SubiektGT.Dane_Encji;
-using zenrilor_dodatki_nexo.SubiektGT.Dane_Encji.SGT_DaneWyboru;
-using zenrilor.EDI.XML.erpLinker;
-using zenrilor.EDI.XML.erpLinker.Model;
-using zenrilor.EDI.XML.erpLinker.Model.OKIENKA;
 using zenrilor.PreEncjeERP;
 using GenericParsing;
-using Newtonsoft.Json;
 using OfficeOpenXml;
 using NormeTor;
 using System;
@@ -19,7 +12,6 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using zensatia.Ustawienia.UI.FormularzeImportowe.SchematXML;
 
 namespace zensatia
 {
@@ -216,6 +208,7 @@ namespace zensatia
                 textBoxFTP_User.Text = tworzonySchemat.DanePolaczeniaFTP.FTP_Uzytkownik;
                 textBoxFTP_Password.Text = tworzonySchemat.DanePolaczeniaFTP.FTP_Haslo;
                 textBoxFtpNazwaPliku.Text = tworzonySchemat.DanePolaczeniaFTP.FTP_Plik;
+                checkBoxFTP_SSL.Checked = tworzonySchemat.DanePolaczeniaFTP.FTP_SSL;
             }
             else
             {
@@ -486,7 +479,7 @@ namespace zensatia
             // XML and Schemat types skip column mapping and go straight to document settings (page
             // 3); file types that need mapping go to page 2. Any other type leaves the user on
             // this page.
-            if(tworzonySchemat.TypZrodla == ETypZrodla.Lokalnie)
+            if(tworzonySchemat.TypZrodla == ETypZrodla.DyskLokalny)
             {
                 if (tworzonySchemat.Sciezka != null && tworzonySchemat.Sciezka != "")
                 {

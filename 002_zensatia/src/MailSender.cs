@@ -108,7 +108,7 @@ namespace zensatia
                         // extension is skipped without an error.
                         if (file.ToLower().EndsWith(".xlsx"))
                         {
-                            var attachment = new MimePart("application/vnd.ms-excel", "xlsx")
+                            var attachment = new MimePart("application", "vnd.openxmlformats-officedocument.spreadsheetml.sheet")
                             {
                                 Content = new MimeContent(File.OpenRead(file), ContentEncoding.Default),
                                 ContentDisposition = new ContentDisposition(ContentDisposition.Attachment),
@@ -120,7 +120,7 @@ namespace zensatia
                         }
                         if (file.ToLower().EndsWith(".pdf"))
                         {
-                            var attachment = new MimePart("application/pdf", "pdf")
+                            var attachment = new MimePart("application", "pdf")
                             {
                                 Content = new MimeContent(File.OpenRead(file), ContentEncoding.Default),
                                 ContentDisposition = new ContentDisposition(ContentDisposition.Attachment),
@@ -132,7 +132,7 @@ namespace zensatia
                         }
                         if (file.ToLower().EndsWith(".csv"))
                         {
-                            var attachment = new MimePart("text/csv", "csv")
+                            var attachment = new MimePart("text", "csv")
                             {
                                 Content = new MimeContent(File.OpenRead(file), ContentEncoding.Default),
                                 ContentDisposition = new ContentDisposition(ContentDisposition.Attachment),
@@ -144,7 +144,7 @@ namespace zensatia
                         }
                         if (file.ToLower().EndsWith(".xml"))
                         {
-                            var attachment = new MimePart("application/xml", "xml")
+                            var attachment = new MimePart("application", "xml")
                             {
                                 Content = new MimeContent(File.OpenRead(file), ContentEncoding.Default),
                                 ContentDisposition = new ContentDisposition(ContentDisposition.Attachment),

@@ -24,6 +24,9 @@ namespace zensatia
                 else
                     return;
             }
+
+            Application.Run(new FormSchematImportu());
+            UstawieniaGlobalne.ERPHelper.Zakoncz();
         }
 
     }

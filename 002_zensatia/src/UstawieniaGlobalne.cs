@@ -1,6 +1,8 @@
 using ApiNexoDodatki;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace zensatia
 {
@@ -25,6 +27,28 @@ namespace zensatia
         private static DaneProgramu DaneDodatku;
 
         public static List<string> NazwySchematow;
+
+        public static NormeTor.NormeTorCore ERPHelper;
+
+        /// <summary>
+        /// Foldery leżą w folderze programu (Schematy i Profile powstają przy pierwszym zapisie);
+        /// nazwy schematów to nazwy plików XML w folderze schematów.
+        /// </summary>
+        static UstawieniaGlobalne()
+        {
+            Wersja = typeof(UstawieniaGlobalne).Assembly.GetName().Version.ToString();
+            FolderAplikacji = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            FolderSchematow = FolderAplikacji + "Schematy" + Path.DirectorySeparatorChar;
+            FolderProfili = FolderAplikacji + "Profile" + Path.DirectorySeparatorChar;
+            SciezkaSmtpConfig = FolderAplikacji + "SmtpConfig.xml";
+
+            DaneDodatku = new DaneProgramu();
+            ApiZenrilor = new ApiZenrilor();
+
+            NazwySchematow = Directory.Exists(FolderSchematow)
+                ? Directory.GetFiles(FolderSchematow, "*.xml").Select(Path.GetFileNameWithoutExtension).ToList()
+                : new List<string>();
+        }
 
         /// <summary>
         /// Fills the shared instance in place on every call; callers get the same object back.
