@@ -24,8 +24,7 @@ namespace Tests
         public FormSchematImportuTests()
         {
             Directory.CreateDirectory(folder);
-            UstawieniaGlobalne.ERPHelper = new NormeTorCore();
-            UstawieniaGlobalne.ERPHelper.Uruchom(false, DB_nazwa: Wspolne.NowaBaza());
+            UstawieniaGlobalne.ERPHelper = Wspolne.Polacz();
         }
 
         public void Dispose()
@@ -56,14 +55,14 @@ namespace Tests
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != okno).ToList())
                     {
                         tytuly.Add(f.Text);
-                        var lista = Wszystkie(f).OfType<ListView>().FirstOrDefault();
                         var plik = Wszystkie(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                        var wiersz = Wszystkie(f).OfType<ListView>().SelectMany(l => l.Items.Cast<ListViewItem>()).FirstOrDefault(i => plik == null && i.Text == wybor);
                         var ok = Wszystkie(f).OfType<Button>().FirstOrDefault(b => b.Text == "OK" || b.Text == "Open");
-                        if (lista != null)
-                            lista.Items.Cast<ListViewItem>().First(i => i.Text == wybor).Selected = true;
                         if (plik != null)
                             plik.Text = wybor;
-                        if (lista != null || plik != null || f.Text == "Browse For Folder")
+                        if (wiersz != null)
+                            wiersz.Selected = true;
+                        if (plik != null || wiersz != null || f.Text == "Browse For Folder")
                             ok.PerformClick();
                         else
                             f.Close();
@@ -265,7 +264,7 @@ namespace Tests
             Assert.Equal(new[] { "Zapisano schemat" }, Zapisz(nazwa));
             SchematImportu s = Wczytaj(nazwa);
             Assert.Equal(2, s.NrArkuszaExcel);
-            Assert.Equal(new[] { EPoleSchematu.Towar_Symbol, EPoleSchematu.Pozycja_Ilosc, EPoleSchematu.Klient_Symbol }, s.ListaZmapowanychPolSchematu.Select(p => p.WybranePole.Pole));
+            Assert.Equal(new[] { EPoleSchematu.Towar_Symbol, EPoleSchematu.Pozycja_Ilosc, EPoleSchematu.Klient_Symbol }, s.ListaZmapowanychPolSchematu.Select(p => p.WybranePole.Pole).ToArray());
         }
 
         [Fact]

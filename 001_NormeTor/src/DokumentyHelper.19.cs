@@ -31,10 +31,6 @@ namespace NormeTor
                 Sub.MagazynId = NormeTor.Ustawienia.MagazynId;
             }
 
-            if (!preDokument.TypDokumentu.HasValue)
-            {
-                throw new Exception("Nie podano typu dokumentu");
-            }
             ETypDokumentu_HandloMag typ = preDokument.TypDokumentu.Value;
 
             SuDokument dok = UtworzDokument(typ);

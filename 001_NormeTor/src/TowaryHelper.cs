@@ -520,7 +520,7 @@ namespace NormeTor
                     }
                     catch (Exception ex)
                     {
-                        Worker?.ReportProgress(-1, new WiadomoscLoga("Ostrzeżenie: Nie udało się dodać kodu CN do towaru " + preTowar.Symbol + " " + preTowar.Nazwa + ": " + ex.Message, ERodzajInfo.Ostrzezenie));
+                        Worker?.ReportProgress(-1, new WiadomoscLoga("Ostrzeżenie: Nie udało się dodać kodu GTU do towaru " + preTowar.Symbol + " " + preTowar.Nazwa + ": " + ex.Message, ERodzajInfo.Ostrzezenie));
                     }
 
 

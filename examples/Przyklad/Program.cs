@@ -33,7 +33,7 @@ namespace Przyklad
             worker.ProgressChanged += (s, e) =>
             {
                 WiadomoscLoga w = e.UserState as WiadomoscLoga;
-                if (w != null && w.Suma == 0)
+                if (w != null)
                     Console.WriteLine("[" + w.Rodzaj + "] " + w.Tresc);
             };
             core.Dokumenty.Worker = worker;
