@@ -24,6 +24,8 @@ namespace Tests
         public FormSchematImportuTests()
         {
             Directory.CreateDirectory(folder);
+            // Okno pliku Mono startuje na Pulpicie i bez tego folderu pokazuje komunikat o jego braku.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             UstawieniaGlobalne.ERPHelper = Wspolne.Polacz();
         }
 

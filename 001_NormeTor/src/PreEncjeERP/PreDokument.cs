@@ -41,19 +41,14 @@ namespace zenrilor.PreEncjeERP
         /// null oznacza rodzaj transakcji wybrany przez Subiekta.
         /// </summary>
         public ERodzajTransakcjiVAT? RodzajTransakcjiVAT { get; set; }
-        public int? KodRodzajuTransakcji { get; set; }
-        public bool PodzielonaPlatnosc { get; set; }
-        public bool MetodaKasowa { get; set; }
         public string Uwagi { get; set; }
 
         public string Waluta { get; set; } = "PLN";
-        public decimal WalutaKurs { get; set; }
 
         public decimal WartoscNetto { get; set; }
         public decimal WartoscBrutto { get; set; }
         public decimal WartoscPoRabacieNetto { get; set; }
         public decimal WartoscPoRabacieBrutto { get; set; }
-        public decimal WartoscWplacona { get; set; }
         /// <summary>
         /// Rabat procentowy na cały dokument.
         /// </summary>
