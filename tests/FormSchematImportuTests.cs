@@ -134,33 +134,69 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void ZrodloFtpLaczyListujeIPobieraPlik()
+        /// <summary>
+        /// Serwer FTP z pliku zam.csv w folderze in; z ssl wymaga TLS na obu kanałach (certyfikat
+        /// własny, tworzony przy starcie). Użytkownik jan, hasło haslo.
+        /// </summary>
+        private Process SerwerFtp(bool ssl, out int port)
         {
             Directory.CreateDirectory(Path.Combine(folder, "in"));
             File.WriteAllText(Path.Combine(folder, "in", "zam.csv"), "Symbol;Ilość;Klient-Symbol\nTW1;2;KH1\n");
             var wolny = new TcpListener(IPAddress.Loopback, 0);
             wolny.Start();
-            int port = ((IPEndPoint)wolny.LocalEndpoint).Port;
+            port = ((IPEndPoint)wolny.LocalEndpoint).Port;
             wolny.Stop();
-            var start = new ProcessStartInfo("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p {port} -d {folder} -u jan -P haslo") { UseShellExecute = false, RedirectStandardError = true };
-            using (Process serwer = Process.Start(start))
+            string argumenty = $"-m pyftpdlib -i 127.0.0.1 -p {port} -d {folder} -u jan -P haslo";
+            if (ssl)
             {
-                serwer.BeginErrorReadLine();
-                for (int i = 0; i < 100 && !Polacz(port); i++)
-                    System.Threading.Thread.Sleep(100);
+                File.WriteAllText(folder + ".py", SerwerFtps);
+                argumenty = $"{folder}.py {port} {folder} {folder}.pem";
+            }
+            var start = new ProcessStartInfo("/usr/bin/python3", argumenty) { UseShellExecute = false, RedirectStandardError = true };
+            Process serwer = Process.Start(start);
+            serwer.BeginErrorReadLine();
+            for (int i = 0; i < 100 && !Polacz(port); i++)
+                System.Threading.Thread.Sleep(100);
+            return serwer;
+        }
+
+        private const string SerwerFtps = @"import sys
+from OpenSSL import crypto
+from pyftpdlib.authorizers import DummyAuthorizer
+from pyftpdlib.handlers import TLS_FTPHandler
+from pyftpdlib.servers import FTPServer
+port, folder, cert = int(sys.argv[1]), sys.argv[2], sys.argv[3]
+k = crypto.PKey(); k.generate_key(crypto.TYPE_RSA, 2048)
+c = crypto.X509(); c.get_subject().CN = '127.0.0.1'; c.set_serial_number(1); c.gmtime_adj_notBefore(0); c.gmtime_adj_notAfter(3600)
+c.set_issuer(c.get_subject()); c.set_pubkey(k); c.sign(k, 'sha256')
+open(cert, 'wb').write(crypto.dump_privatekey(crypto.FILETYPE_PEM, k) + crypto.dump_certificate(crypto.FILETYPE_PEM, c))
+a = DummyAuthorizer(); a.add_user('jan', 'haslo', folder, perm='elradfmw')
+h = TLS_FTPHandler; h.certfile = cert; h.authorizer = a; h.tls_control_required = h.tls_data_required = True
+FTPServer(('127.0.0.1', port), h).serve_forever()";
+
+        private void PolaczFtp(int port, bool ssl)
+        {
+            okno = new FormSchematImportu();
+            okno.Show();
+            K<RadioButton>("radioButton1Plik1Dok").Checked = true;
+            Kliknij("buttonDalej1");
+            K<CheckBox>("checkBoxFTP").Checked = true;
+            K<TextBox>("textBoxFTP_Serwer").Text = "127.0.0.1:" + port;
+            K<TextBox>("textBoxFTP_Katalog").Text = "/in";
+            K<TextBox>("textBoxFTP_User").Text = "jan";
+            K<TextBox>("textBoxFTP_Password").Text = "haslo";
+            K<CheckBox>("checkBoxFTP_SSL").Checked = ssl;
+            Assert.Equal(new[] { "Połączono" }, Kliknij("buttonFTP_Polacz"));
+        }
+
+        [Fact]
+        public void ZrodloFtpLaczyListujeIPobieraPlik()
+        {
+            using (Process serwer = SerwerFtp(false, out int port))
+            {
                 try
                 {
-                    okno = new FormSchematImportu();
-                    okno.Show();
-                    K<RadioButton>("radioButton1Plik1Dok").Checked = true;
-                    Kliknij("buttonDalej1");
-                    K<CheckBox>("checkBoxFTP").Checked = true;
-                    K<TextBox>("textBoxFTP_Serwer").Text = "127.0.0.1:" + port;
-                    K<TextBox>("textBoxFTP_Katalog").Text = "/in";
-                    K<TextBox>("textBoxFTP_User").Text = "jan";
-                    K<TextBox>("textBoxFTP_Password").Text = "haslo";
-                    Assert.Equal(new[] { "Połączono" }, Kliknij("buttonFTP_Polacz"));
+                    PolaczFtp(port, false);
                     Kliknij("buttonDalej2");
                     Assert.Equal(new[] { "Symbol", "Ilość", "Klient-Symbol" }, Kolumny());
                     Kliknij("buttonDalej3");
@@ -184,6 +220,36 @@ namespace Tests
                 finally
                 {
                     serwer.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void ZrodloFtpZSslPobieraPrzygotowujeIUsuwaPlikiPrzezTls()
+        {
+            // certyfikat serwera testu jest własny
+            ServicePointManager.ServerCertificateValidationCallback = (nadawca, certyfikat, lancuch, bledy) => true;
+            using (Process serwer = SerwerFtp(true, out int port))
+            {
+                try
+                {
+                    PolaczFtp(port, true);
+                    Kliknij("buttonDalej2");
+                    Assert.Equal(new[] { "Symbol", "Ilość", "Klient-Symbol" }, Kolumny());
+
+                    var ftp = new PolaczenieFTP("127.0.0.1:" + port, "/in", "jan", "haslo", true);
+                    List<string> pliki = ftp.PrzygotujPlikiDlaImportu();
+                    Assert.Equal(File.ReadAllText(Path.Combine(folder, "in", "zam.csv")), File.ReadAllText(pliki.Single()));
+                    Assert.True(ftp.UsunPlik(pliki.Single()));
+                    Assert.False(File.Exists(Path.Combine(folder, "in", "zam.csv")));
+                    ftp.WyczyscTemp();
+                }
+                finally
+                {
+                    serwer.Kill();
+                    ServicePointManager.ServerCertificateValidationCallback = null;
+                    File.Delete(folder + ".py");
+                    File.Delete(folder + ".pem");
                 }
             }
         }
@@ -250,12 +316,14 @@ namespace Tests
                 pozycje.Cells[1, 2].Value = "Ilość";
                 pozycje.Cells[1, 3].Value = "Klient-Symbol";
                 pozycje.Cells[2, 1].Value = "TW1";
+                excel.Workbook.Worksheets.Add("Pusty");
                 excel.Save();
             }
             Nowy("radioButton1Plik1Dok", folder);
             Kliknij("buttonDalej2");
             var arkusze = K<ComboBox>("comboBoxArkuszExcela");
-            Assert.Equal(new[] { "Naglowki", "Pozycje" }, arkusze.Items.Cast<string>());
+            Assert.Equal(new[] { "Naglowki", "Pozycje", "Pusty" }, arkusze.Items.Cast<string>());
+            Assert.Empty(new CzytaczCsvExcel().WczytajExcel(Path.Combine(folder, "dok.xlsx"), 3).Columns);
             Assert.Equal(new[] { "Numer" }, Kolumny());
 
             arkusze.SelectedIndex = 1;

@@ -73,6 +73,8 @@ namespace Tests
                 Assert.Contains("Content-Type: application/pdf; name=raport.pdf", tresc);
                 Assert.Contains("Content-Type: text/csv; name=log.csv", tresc);
                 Assert.Contains("<p>Zaimportowano 2</p>", tresc);
+                // pliki załączników są zamknięte po wysłaniu
+                File.Open(Path.Combine(katalog, "raport.pdf"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
             finally
             {

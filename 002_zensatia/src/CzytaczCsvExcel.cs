@@ -21,7 +21,7 @@ namespace zensatia
         {
             var file = new FileInfo(path);
 
-            var conn = new OleDbConnection("Provider=Microsoft.Jet.OleDb.4.0; data source=" + path + "; Extended Properties=\"Excel 8.0;HDR=YES;IMEX=1\"");
+            using var conn = new OleDbConnection("Provider=Microsoft.Jet.OleDb.4.0; data source=" + path + "; Extended Properties=\"Excel 8.0;HDR=YES;IMEX=1\"");
             conn.Open();
 
             var dtTablesList = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
@@ -64,7 +64,7 @@ namespace zensatia
             // including xlsx, is opened with EPPlus.
             if (path.ToLower().EndsWith("xls"))
             {
-                var conn = new OleDbConnection("Provider=Microsoft.Jet.OleDb.4.0; data source=" + path + "; Extended Properties=\"Excel 8.0;HDR=YES;IMEX=1\"");
+                using var conn = new OleDbConnection("Provider=Microsoft.Jet.OleDb.4.0; data source=" + path + "; Extended Properties=\"Excel 8.0;HDR=YES;IMEX=1\"");
                 conn.Open();
 
                 DataTable dtTablesList = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
@@ -114,9 +114,9 @@ namespace zensatia
         private DataTable WorksheetToDataTable(ExcelWorksheet oSheet)
         {
             // Dimension covers the used range only, so trailing empty rows and columns are not
-            // read.
-            int totalRows = oSheet.Dimension.End.Row;
-            int totalCols = oSheet.Dimension.End.Column;
+            // read. A sheet with no cells has no Dimension and gives an empty table.
+            int totalRows = oSheet.Dimension?.End.Row ?? 0;
+            int totalCols = oSheet.Dimension?.End.Column ?? 0;
             DataTable dt = new DataTable(oSheet.Name);
             DataRow dr = null;
             for (int i = 1; i <= totalRows; i++)

@@ -162,11 +162,12 @@ namespace zensatia
                                 }
 
                                 // jeżeli edytowano schemat to zmienił sie jego tytuł więc trzeba usunąć stary schemat
-                                if (!NowySchemat && staraNazwaSchematu != nazwaSchematu)
+                                if (!NowySchemat && !string.Equals(staraNazwaSchematu, nazwaSchematu, StringComparison.OrdinalIgnoreCase))
                                 {
                                     // When the user confirmed overwriting another scheme's file
                                     // during a rename, that file is the one just written. Only the
-                                    // file under the old name is deleted here.
+                                    // file under the old name is deleted here; a name that differs
+                                    // only in letter case is the same file and is kept.
                                     File.Delete(UstawieniaGlobalne.FolderSchematow + staraNazwaSchematu + ".xml");
                                 }
 
@@ -400,11 +401,13 @@ namespace zensatia
                 }
                 else
                 {
-                    // A saved NrKolumny at or beyond the current row count throws. The catch then
-                    // drops every mapping that follows it.
+                    // A saved NrKolumny at or beyond the current row count has no row in this
+                    // file; it is skipped and the mappings that follow it are still restored.
                     for (int a = 0; a < tworzonySchemat.ListaZmapowanychPolSchematu.Count; a++)
                     {
                         var zp = tworzonySchemat.ListaZmapowanychPolSchematu[a];
+                        if (zp.NrKolumny >= dataGridView1.Rows.Count)
+                            continue;
                         ((DataGridViewComboBoxCell)dataGridView1.Rows[zp.NrKolumny].Cells[1]).Value = zp.WybranePole.Pole;
                     }
                 }
@@ -491,7 +494,7 @@ namespace zensatia
 
             try
             {
-                tworzonySchemat.DanePolaczeniaFTP = new PolaczenieFTP(textBoxFTP_Serwer.Text, textBoxFTP_Katalog.Text, textBoxFTP_User.Text, textBoxFTP_Password.Text, checkBoxFTP_SSL.Checked, textBoxFtpNazwaPliku.Text);
+                tworzonySchemat.DanePolaczeniaFTP = new PolaczenieFTP(textBoxFTP_Serwer.Text, textBoxFTP_Katalog.Text, textBoxFTP_User.Text, textBoxFTP_Password.Text, checkBoxFTP_SSL.Checked, textBoxFtpNazwaPliku.Text.Trim());
 
                 // połącz i pobierz listę plików w zdefiniowanej lokalizacji
                 if (tworzonySchemat.DanePolaczeniaFTP.SprawdzPolaczenie())
@@ -543,7 +546,7 @@ namespace zensatia
 
                         if(wszystkoOkPobrac)
                         {
-                            string nazwaPliku = textBoxFtpNazwaPliku.Text;
+                            string nazwaPliku = textBoxFtpNazwaPliku.Text.Trim();
                             // pobierz pierwszy plik dla genriacji schematu
                             if (tworzonySchemat.TypPliku == ETypPliku.JedenPlik_JedenDokument || tworzonySchemat.TypPliku == ETypPliku.XML)
                             {

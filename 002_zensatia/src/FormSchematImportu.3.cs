@@ -14,7 +14,7 @@ namespace zensatia
     {
         private void OtworzWyborFolderu()
         {
-            FolderBrowserDialog folderDialog = new FolderBrowserDialog();
+            using FolderBrowserDialog folderDialog = new FolderBrowserDialog();
             folderDialog.ShowNewFolderButton = true;
 
             try
@@ -86,8 +86,8 @@ namespace zensatia
                 }
             }
 
-            // The dialog is disposed only here, so an exception from Directory.GetFiles (for
-            // example a folder without read access) leaves it to the finalizer.
+            // The dialog is disposed here, and by its using declaration when Directory.GetFiles
+            // throws (for example a folder without read access).
             folderDialog.Dispose();
         }
  

@@ -98,7 +98,8 @@ namespace zensatia
 
                 message.Subject = topic;
 
-                var attachments = new Multipart("mixed");
+                // Disposing the multipart closes the streams of the attached files.
+                using var attachments = new Multipart("mixed");
 
                 if (files != null)
                 {

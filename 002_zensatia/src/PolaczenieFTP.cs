@@ -156,7 +156,7 @@ namespace zensatia
                 if (rozszerzenie.ToLower() == ".xls" || rozszerzenie.ToLower() == ".xlsx" || rozszerzenie.ToLower() == ".xml" || rozszerzenie.ToLower() == ".csv"
                     || rozszerzenie.ToLower() == ".epp" || rozszerzenie.ToLower() == ".edi" || rozszerzenie.ToLower() == ".fpp" || rozszerzenie.ToLower() == ".txt")
                 {
-                    using (WebClient client = new WebClient())
+                    using (WebClient client = new KlientFTP(FTP_SSL))
                     {
                         client.Credentials = new NetworkCredential(FTP_Uzytkownik, FTP_Haslo);
                         byte[] data = client.DownloadData(ConnectionPath() + "/" + nazwaPliku);
@@ -194,6 +194,7 @@ namespace zensatia
                 FtpWebRequest request = (FtpWebRequest)WebRequest.Create(ConnectionPath() + "/" + nazwaPliku);
                 request.Credentials = new NetworkCredential(FTP_Uzytkownik, FTP_Haslo);
                 request.Method = WebRequestMethods.Ftp.DeleteFile;
+                request.EnableSsl = FTP_SSL;
 
                 using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
                 {
@@ -216,7 +217,7 @@ namespace zensatia
             List<string> zwracanePliki = new List<string>();
             if (nazwaPliku != null)
             {
-                using (WebClient client = new WebClient())
+                using (WebClient client = new KlientFTP(FTP_SSL))
                 {
                     client.Credentials = new NetworkCredential(FTP_Uzytkownik, FTP_Haslo);
                     byte[] data = client.DownloadData(ConnectionPath() + "/" + nazwaPliku);
@@ -238,7 +239,7 @@ namespace zensatia
             List<string> pliki = PobierzListePlikow();
             foreach (string nazwa in pliki)
             {
-                using (WebClient client = new WebClient())
+                using (WebClient client = new KlientFTP(FTP_SSL))
                 {
                     client.Credentials = new NetworkCredential(FTP_Uzytkownik, FTP_Haslo);
                     byte[] data = client.DownloadData(ConnectionPath() + "/" + nazwa);
@@ -255,6 +256,25 @@ namespace zensatia
             }
 
             return zwracanePliki;
+        }
+
+        //klient pobierania plików, który szyfruje połączenie z serwerem FTP według ustawienia SSL
+        private class KlientFTP : WebClient
+        {
+            private readonly bool ssl;
+
+            public KlientFTP(bool ssl)
+            {
+                this.ssl = ssl;
+            }
+
+            protected override WebRequest GetWebRequest(Uri address)
+            {
+                WebRequest request = base.GetWebRequest(address);
+                if (request is FtpWebRequest ftpRequest)
+                    ftpRequest.EnableSsl = ssl;
+                return request;
+            }
         }
 
         //sprawdzenie, czy ścieżka pliku leży wewnątrz wskazanego katalogu

@@ -101,11 +101,11 @@ namespace zensatia.Klasy
             if (typSchematu.Typ == ETypDokumentu_HandloMag.PA_UslugaFakturaVAT)
                 return EDocumentType.Invoice;
             if (typSchematu.Typ == ETypDokumentu_HandloMag.FVZ_FakturaVATZakupu)
-                return EDocumentType.Correction;
+                return EDocumentType.Invoice;
             if (typSchematu.Typ == ETypDokumentu_HandloMag.PA_KorektaFakturyVZakupu)
                 return EDocumentType.Correction;
             if (typSchematu.Typ == ETypDokumentu_HandloMag.FVK_KorektaFakturyVATZakupu)
-                return EDocumentType.InShipping;
+                return EDocumentType.Correction;
             if (typSchematu.Typ == ETypDokumentu_HandloMag.PZ_PrzyjecieZewnetrzne)
                 return EDocumentType.InShipping;
             if (typSchematu.Typ == ETypDokumentu_HandloMag.PW_PrzyjecieWewnetrzne)

@@ -257,7 +257,7 @@ namespace zensatia.XMLs
     public class PLATNOSCI
     {
         [XmlElement(ElementName = "PLATNOSC", Namespace = "http://www.cdn.com.pl/optima/dokument")]
-        public PLATNOSC PLATNOSC { get; set; }
+        public List<PLATNOSC> PLATNOSC { get; set; }
     }
 
     [XmlRoot(ElementName = "LINIA_VAT", Namespace = "http://www.cdn.com.pl/optima/dokument")]
@@ -280,7 +280,7 @@ namespace zensatia.XMLs
     }
 
     /// <summary>
-    /// This VAT table holds a single LINIA_VAT, so it models only one rate line.
+    /// This VAT table holds one LINIA_VAT for each VAT rate of the document.
     /// </summary>
     [XmlRoot(ElementName = "TABELKA_VAT", Namespace = "http://www.cdn.com.pl/optima/dokument")]
     public class TABELKA_VAT
@@ -290,7 +290,7 @@ namespace zensatia.XMLs
         /// currency and in the document currency.
         /// </summary>
         [XmlElement(ElementName = "LINIA_VAT", Namespace = "http://www.cdn.com.pl/optima/dokument")]
-        public LINIA_VAT LINIA_VAT { get; set; }
+        public List<LINIA_VAT> LINIA_VAT { get; set; }
     }
 
     [XmlRoot(ElementName = "DOKUMENT", Namespace = "http://www.cdn.com.pl/optima/dokument")]
@@ -318,10 +318,11 @@ namespace zensatia.XMLs
         [XmlElement(ElementName = "TABELKA_VAT", Namespace = "http://www.cdn.com.pl/optima/dokument")]
         public TABELKA_VAT TABELKA_VAT { get; set; }
         /// <summary>
-        /// With XmlElement on a list, every repeated ATRYBUTY element directly under DOKUMENT is
-        /// read as one ATRYBUT, with KOD and WARTOSC as its children.
+        /// The ATRYBUTY wrapper under DOKUMENT holds the ATRYBUT items, each with KOD and WARTOSC
+        /// as its children.
         /// </summary>
-        [XmlElement(ElementName = "ATRYBUTY", Namespace = "http://www.cdn.com.pl/optima/dokument")]
+        [XmlArray(ElementName = "ATRYBUTY", Namespace = "http://www.cdn.com.pl/optima/dokument")]
+        [XmlArrayItem(ElementName = "ATRYBUT", Namespace = "http://www.cdn.com.pl/optima/dokument")]
         public List<ATRYBUT> ATRYBUTY { get; set; }
     }
 

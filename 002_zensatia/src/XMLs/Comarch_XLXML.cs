@@ -1,6 +1,7 @@
 using zensatia.XMLs;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -37,18 +38,16 @@ namespace zensatia.XMLs
 		{
 			get 
 			{ 
-				// The dot is swapped for a comma before parsing because TryParse uses the current
-				// culture; this works only where the comma is the decimal separator. Under such a
-				// culture "12.50" becomes "12,50" and parses as 12.50, while under a dot-separator
-				// culture the comma may be read as a group separator and yield 1250.
-				if (decimal.TryParse(InvoiceQuantity?.Replace(".",","), out decimal dec))
+				// A comma is read as the decimal separator like a dot, whatever the current
+				// culture, so "12.50" and "12,50" both parse as 12.50.
+				if (decimal.TryParse(InvoiceQuantity?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal dec))
 				{
 					return dec;
 				}
 				else return 0;
 			}
 			// The setter writes with the current culture, so the text may hold a comma; the getter
-			// still reads it back because a comma is left unchanged by the replace.
+			// still reads it back because a comma is read as the decimal separator.
 			set => InvoiceQuantity = value.ToString();
 		}
 		[XmlElement(ElementName = "UnitOfMeasure")]
@@ -61,9 +60,9 @@ namespace zensatia.XMLs
 		{
 			get
 			{
-				// Same parsing rule as the quantity: the dot becomes a comma, and anything
+				// Same parsing rule as the quantity: a comma counts as a dot, and anything
 				// unparsable or absent gives 0.
-				if (decimal.TryParse(InvoiceUnitNetPrice?.Replace(".", ","), out decimal dec))
+				if (decimal.TryParse(InvoiceUnitNetPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal dec))
 				{
 					return dec;
 				}
@@ -81,7 +80,7 @@ namespace zensatia.XMLs
 				// TaxRate and VatRate are separate elements with separate views; each returns 0
 				// when its own element is absent, so code that reads only one of them sees 0 for
 				// documents that carry the other.
-				if (decimal.TryParse(TaxRate?.Replace(".", ","), out decimal dec))
+				if (decimal.TryParse(TaxRate?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal dec))
 				{
 					return dec;
 				}
@@ -96,7 +95,7 @@ namespace zensatia.XMLs
 		{
 			get
 			{
-				if (decimal.TryParse(VatRate?.Replace(".", ","), out decimal dec))
+				if (decimal.TryParse(VatRate?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal dec))
 				{
 					return dec;
 				}
@@ -116,7 +115,7 @@ namespace zensatia.XMLs
 			{
 				// A missing TaxAmount reads as 0, so a sum over lines treats the absent tax as no
 				// tax.
-				if (decimal.TryParse(TaxAmount?.Replace(".", ","), out decimal dec))
+				if (decimal.TryParse(TaxAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal dec))
 				{
 					return dec;
 				}
@@ -135,7 +134,7 @@ namespace zensatia.XMLs
 			{
 				// A missing NetAmount reads as 0, so a line with no net amount adds nothing to a
 				// computed total.
-				if (decimal.TryParse(NetAmount?.Replace(".", ","), out decimal dec))
+				if (decimal.TryParse(NetAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal dec))
 				{
 					return dec;
 				}
@@ -210,9 +209,9 @@ namespace zensatia.XMLs
 		{
 			get
 			{
-				// Follows the same rule as the line amounts: the dot is replaced by a comma, and a
+				// Follows the same rule as the line amounts: a comma counts as a dot, and a
 				// missing or bad value reads as 0.
-				if (decimal.TryParse(TaxableAmount?.Replace(".", ","), out decimal dec))
+				if (decimal.TryParse(TaxableAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal dec))
 				{
 					return dec;
 				}
@@ -227,11 +226,10 @@ namespace zensatia.XMLs
 	{
 
 		/// <summary>
-		/// Typed as a single object, so with several Tax-Summary-Line elements only one of them is
-		/// kept.
+		/// One entry for each Tax-Summary-Line element, that is for each tax rate.
 		/// </summary>
 		[XmlElement(ElementName = "Tax-Summary-Line")]
-		public TaxSummaryLine TaxSummaryLine { get; set; }
+		public List<TaxSummaryLine> TaxSummaryLine { get; set; }
 	}
 
 	[XmlRoot(ElementName = "Invoice-Summary")]
@@ -252,7 +250,7 @@ namespace zensatia.XMLs
 			{
 				// Totals read 0 when absent, so comparing them with summed line values cannot tell
 				// a missing total from a real zero.
-				if (decimal.TryParse(TotalNetAmount?.Replace(".", ","), out decimal dec))
+				if (decimal.TryParse(TotalNetAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal dec))
 				{
 					return dec;
 				}
@@ -267,7 +265,7 @@ namespace zensatia.XMLs
 		{
 			get
 			{
-				if (decimal.TryParse(TotalTaxAmount?.Replace(".", ","), out decimal dec))
+				if (decimal.TryParse(TotalTaxAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal dec))
 				{
 					return dec;
 				}
@@ -282,7 +280,7 @@ namespace zensatia.XMLs
 		{
 			get
 			{
-				if (decimal.TryParse(TotalGrossAmount?.Replace(".", ","), out decimal dec))
+				if (decimal.TryParse(TotalGrossAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal dec))
 				{
 					return dec;
 				}

@@ -102,9 +102,8 @@ namespace zensatia.XMLs
             if (doc.DataUtworzenia < doc.TerminPlatnosci)
                 doc.RodzajPlatnosci = "Kredyt kupiecki";
 
-            // Any failure in this block goes to the catch: an empty own NIP, no partner other than
-            // ourselves, or a null reference while searching. Each of these falls back to the
-            // first partner in the file.
+            // Any failure in this block goes to the catch: an empty own NIP or no partner other
+            // than ourselves. Each of these falls back to the first partner in the file.
             try
             {
                 //mój NIP
@@ -113,9 +112,8 @@ namespace zensatia.XMLs
                     throw new Exception("błąd");
                 // Picks the first partner whose NIP, with dashes and spaces removed, differs from
                 // the own NIP, so the other side of the invoice is taken, not this company. A
-                // partner with a null Nip makes the lambda throw, which also lands in the fallback
-                // below.
-                Kamsoft.Kontrahent klient = xml.Kontrahenci.Kontrahent.FirstOrDefault(x => x.Nip.Replace("-", "").Replace(" ", "") != mojNIP);
+                // partner with a null Nip differs from the own NIP.
+                Kamsoft.Kontrahent klient = xml.Kontrahenci.Kontrahent.FirstOrDefault(x => x.Nip?.Replace("-", "").Replace(" ", "") != mojNIP);
 
                 if (klient != null)
                 {
@@ -221,8 +219,8 @@ namespace zensatia.XMLs
                 if (string.IsNullOrWhiteSpace(mojNIP))
                     throw new Exception("błąd");
                 // Same rule as the Kamsoft format: the first partner whose normalized NIP differs
-                // from the own NIP. A null Nip throws and is handled by the catch below.
-                KamsoftXsl.Kontrahent klient = xml.Dokumenty.Kontrahenci.Kontrahent.FirstOrDefault(x => x.Nip.Replace("-", "").Replace(" ", "") != mojNIP);
+                // from the own NIP; a null Nip differs from it.
+                KamsoftXsl.Kontrahent klient = xml.Dokumenty.Kontrahenci.Kontrahent.FirstOrDefault(x => x.Nip?.Replace("-", "").Replace(" ", "") != mojNIP);
 
                 if (klient != null)
                 {
@@ -396,7 +394,7 @@ namespace zensatia.XMLs
 
             PreDokument doc = new PreDokument();
             doc.NumerZewnetrzny = xml.DOKUMENT.NAGLOWEK.NUMER_PELNY;
-            doc.TerminPlatnosci = xml.DOKUMENT.PLATNOSCI?.PLATNOSC?.TERMIN;
+            doc.TerminPlatnosci = xml.DOKUMENT.PLATNOSCI?.PLATNOSC?.LastOrDefault()?.TERMIN;
             doc.DataUtworzenia = xml.DOKUMENT.NAGLOWEK.DATA_WYSTAWIENIA;
             doc.DataDostawy = xml.DOKUMENT.NAGLOWEK.DATA_OPERACJI;
             doc.WartoscPoRabacieBrutto = xml.DOKUMENT.NAGLOWEK.KWOTY.RAZEM_BRUTTO;

@@ -8,6 +8,7 @@ using erpLinker_EDI_XML;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 
 namespace zensatia.XMLs
 {
@@ -695,15 +696,15 @@ namespace zensatia.XMLs
                     }
                 };
 
-                // The dot is swapped for a comma before parsing with the current culture, so
-                // "12.5" reads as 12.5 only where the comma is the decimal separator. A value that
-                // fails to parse leaves the quantity or price unset instead of throwing.
-                if (decimal.TryParse(dTable.Rows[i][4].ToString()?.Replace(".", ","), out var ilosc))
+                // A comma is read as the decimal separator like a dot, whatever the current
+                // culture, so "12.5" and "12,5" read as 12.5. A value that fails to parse leaves
+                // the quantity or price unset instead of throwing.
+                if (decimal.TryParse(dTable.Rows[i][4].ToString()?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var ilosc))
                 {
                     p.Ilosc = ilosc;
                 }
 
-                if (decimal.TryParse(dTable.Rows[i][5].ToString()?.Replace(".", ","), out var cena))
+                if (decimal.TryParse(dTable.Rows[i][5].ToString()?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out var cena))
                 {
                     p.CenaNettoPoRabacie = cena;
                 }

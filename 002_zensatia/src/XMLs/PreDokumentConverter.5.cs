@@ -45,7 +45,7 @@ namespace zensatia.XMLs
 				AdresGlowny = new PreAdres()
 				{
 					Nazwa = xml.Podmiot1.DaneIdentyfikacyjne?.PelnaNazwa,
-					Kod = xml.Podmiot1?.Adres?.AdresPol?.KodKraju,
+					Kod = xml.Podmiot1?.Adres?.AdresPol?.KodPocztowy,
 					Miasto = xml.Podmiot1?.Adres?.AdresPol?.Miejscowosc,
 					Ulica = (xml.Podmiot1?.Adres?.AdresPol?.Ulica + " " + xml.Podmiot1?.Adres?.AdresPol?.NrDomu)?.Trim(),
 				},

@@ -4,6 +4,7 @@ namespace zensatia.XMLs
 	using erpLinker_EDI_XML;
 	using System;
 	using System.Collections.Generic;
+	using System.Globalization;
 	using System.Linq;
 
 	public static partial class PreDokumentConverter
@@ -155,6 +156,7 @@ namespace zensatia.XMLs
 			EDocument invoice = new EDocument();
 			invoice.NumberExternal = xml.Number;
 			invoice.CreationDate = xml.Selldate;
+			invoice.DeliveryDate = xml.Selldate;
 			invoice.PaymentDueDate = xml.Paymentto.Text;
 			invoice.Summary.TotalWithTax = PobierzDecimal(xml.Pricegross.Text);
 			invoice.Summary.Subtotal = PobierzDecimal(xml.Pricenet.Text);
@@ -328,7 +330,7 @@ namespace zensatia.XMLs
 
 		public static ErpLinkerDocuments Convert(Alice.DATA xmlFull)
 		{
-			if (xmlFull == null || xmlFull?.Invoices?.Invoice?.First() == null)
+			if (xmlFull == null || xmlFull?.Invoices?.Invoice?.FirstOrDefault() == null)
 				throw new Exception("Błędny plik XML");
 
 			ErpLinkerDocuments doc = new ErpLinkerDocuments();
@@ -537,7 +539,7 @@ namespace zensatia.XMLs
 
 		/// <summary>
 		/// Returns the rate as a fraction, not a percent: netto "100.00" and brutto "123.00" give
-		/// 123/100 - 1 = 0.23. Both inputs are parsed with '.' turned into ','. A zero netto throws
+		/// 123/100 - 1 = 0.23. Both inputs are parsed with ',' read as '.'. A zero netto throws
 		/// on the division, and like any other failure here it is rethrown with the VAT-calculation
 		/// message.
 		/// </summary>
@@ -546,10 +548,10 @@ namespace zensatia.XMLs
 			try
 			{
 				decimal netto = -1;
-				if (!decimal.TryParse(nettoStr.Trim().Replace(".", ","), out netto))
+				if (!decimal.TryParse(nettoStr.Trim().Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out netto))
 					throw new Exception("Wartość netto nie była liczbą");
 				decimal brutto = -1;
-				if (!decimal.TryParse(bruttoStr.Trim().Replace(".", ","), out brutto))
+				if (!decimal.TryParse(bruttoStr.Trim().Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out brutto))
 					throw new Exception("Wartość brutto nie była liczbą");
 				return decimal.Round((brutto / netto) - 1, 2);
 			}
@@ -567,11 +569,11 @@ namespace zensatia.XMLs
 		{
 			if (!string.IsNullOrWhiteSpace(input))
 			{
-				// Both '%' and '.' become ',', the decimal separator the parse expects under the
-				// current culture. "PLN" and spaces are dropped, so "1 234.50 PLN" parses as
-				// 1234,50.
-				input = input.Trim().Replace("%", ",").Replace(".", ",").Replace("PLN", "").Replace(" ", "");
-				if (decimal.TryParse(input, out decimal value))
+				// Both '%' and ',' become '.', the decimal separator of the invariant parse, whatever
+				// the current culture. "PLN" and spaces are dropped, so "1 234,50 PLN" parses as
+				// 1234.50.
+				input = input.Trim().Replace("%", ".").Replace(",", ".").Replace("PLN", "").Replace(" ", "");
+				if (decimal.TryParse(input, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value))
 					return value;
 				throw new Exception("Wartość " + input + " nie jest liczbą");
 			}

@@ -389,17 +389,17 @@ namespace zensatia.XMLs
                 p_doc_item.PaymentTypeName = "Kredyt kupiecki";
 
             // The tax ID is stripped of dashes and spaces so it compares as digits only. A Seller
-            // without TaxID throws, because Replace is called right after ?.TaxID.
+            // or Buyer without TaxID gets a null TaxID.
             p_doc_item.Seller = new AddressData()
             {
                 CompanyName = xml.InvoiceParties.Seller?.Name,
-                TaxID = xml.InvoiceParties.Seller?.TaxID.Replace("-", "")?.Replace(" ", "")
+                TaxID = xml.InvoiceParties.Seller?.TaxID?.Replace("-", "")?.Replace(" ", "")
             };
 
             p_doc_item.Buyer = new AddressData()
             {
                 CompanyName = xml.InvoiceParties.Buyer?.Name,
-                TaxID = xml.InvoiceParties.Buyer?.TaxID.Replace("-", "")?.Replace(" ", "")
+                TaxID = xml.InvoiceParties.Buyer?.TaxID?.Replace("-", "")?.Replace(" ", "")
             };
 
             p_doc_item.Items = new List<DocumentItem>();

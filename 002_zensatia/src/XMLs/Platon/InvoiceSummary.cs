@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 
 namespace zensatia.XMLs.Platon
 {
@@ -28,20 +30,19 @@ namespace zensatia.XMLs.Platon
     }
 
     /// <summary>
-    /// Only a single Tax-Summary-Line is mapped, so when the XML repeats that element the extra
-    /// rows do not all reach this property.
+    /// Each repeated Tax-Summary-Line element, one for each tax rate, is one list entry.
     /// </summary>
     [System.Xml.Serialization.XmlRootAttribute("Tax-Summary")]
     public class TaxSummary
     {
         [System.Xml.Serialization.XmlElementAttribute("Tax-Summary-Line")]
-        public TaxSummaryLine TaxSummaryLine { get; set; }
+        public List<TaxSummaryLine> TaxSummaryLine { get; set; }
     }
 
 
     /// <summary>
     /// Invoice totals. Four of the totals get nullable decimal views that follow the same
-    /// comma-for-dot parse rule as the line amounts.
+    /// parse rule as the line amounts, a comma counting as a dot.
     /// </summary>
     [System.Xml.Serialization.XmlRootAttribute("Invoice-Summary")]
     public class InvoiceSummary
@@ -58,9 +59,10 @@ namespace zensatia.XMLs.Platon
             get
             {
                 decimal kwota;
-                // The dot is replaced with a comma before parsing; the getter returns null when
-                // the text fails to parse and throws when the element was absent.
-                if (decimal.TryParse(TotalNetAmount.Replace(".", ","), out kwota))
+                // A comma is read as the decimal separator like a dot, whatever the current
+                // culture; the getter returns null when the text fails to parse or the element
+                // was absent.
+                if (decimal.TryParse(TotalNetAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
@@ -78,7 +80,7 @@ namespace zensatia.XMLs.Platon
             {
                 decimal kwota;
                 // The taxable basis total uses the same parse and null rules as the net total.
-                if (decimal.TryParse(TotalTaxableBasis.Replace(".", ","), out kwota))
+                if (decimal.TryParse(TotalTaxableBasis?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
@@ -96,7 +98,7 @@ namespace zensatia.XMLs.Platon
             {
                 decimal kwota;
                 // The tax total uses the same parse and null rules as the net total.
-                if (decimal.TryParse(TotalTaxAmount.Replace(".", ","), out kwota))
+                if (decimal.TryParse(TotalTaxAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
@@ -114,7 +116,7 @@ namespace zensatia.XMLs.Platon
             {
                 decimal kwota;
                 // The gross total uses the same rule, written back with the current culture.
-                if (decimal.TryParse(TotalGrossAmount.Replace(".", ","), out kwota))
+                if (decimal.TryParse(TotalGrossAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;

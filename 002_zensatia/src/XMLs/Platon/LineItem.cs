@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace zensatia.XMLs.Platon
@@ -42,18 +43,17 @@ namespace zensatia.XMLs.Platon
             get
             {
                 decimal kwota;
-                // Dots become commas before parsing because decimal.TryParse uses the current
-                // culture; under a comma-decimal culture "12.50" reads as 12.50. Under a
-                // dot-decimal culture the comma may be taken as a group separator instead. A
-                // missing element leaves the string null and Replace throws.
-                if (decimal.TryParse(InvoiceQuantity.Replace(".", ","), out kwota))
+                // A comma is read as the decimal separator like a dot, whatever the current
+                // culture, so "12.50" and "12,50" both read as 12.50. A missing element leaves
+                // the string null and gives null.
+                if (decimal.TryParse(InvoiceQuantity?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
             }
-            // Writes with the current culture, so reading back round-trips only when that culture
-            // uses a comma. A null value stores an empty string, which the getter turns back into
-            // null.
+            // Writes with the current culture, which the getter reads back whether that culture
+            // uses a dot or a comma. A null value stores an empty string, which the getter turns
+            // back into null.
             set { InvoiceQuantity = value.ToString(); }
         }
 
@@ -81,9 +81,9 @@ namespace zensatia.XMLs.Platon
             get
             {
                 decimal kwota;
-                // Same parsing rule as the quantity: dots become commas, text that does not parse
-                // gives null, and a missing element throws.
-                if (decimal.TryParse(InvoiceUnitNetPrice.Replace(".", ","), out kwota))
+                // Same parsing rule as the quantity: a comma counts as a dot, and text that does
+                // not parse or a missing element gives null.
+                if (decimal.TryParse(InvoiceUnitNetPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
@@ -101,7 +101,7 @@ namespace zensatia.XMLs.Platon
             {
                 decimal kwota;
                 // Gross unit price, parsed by the same rule as the net price above.
-                if (decimal.TryParse(InvoiceUnitGrossPrice.Replace(".", ","), out kwota))
+                if (decimal.TryParse(InvoiceUnitGrossPrice?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
@@ -119,7 +119,7 @@ namespace zensatia.XMLs.Platon
             {
                 decimal kwota;
                 // The ADis price is parsed by the same rule as the other prices.
-                if (decimal.TryParse(InvoiceUnitNetPriceADis.Replace(".", ","), out kwota))
+                if (decimal.TryParse(InvoiceUnitNetPriceADis?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
@@ -137,8 +137,8 @@ namespace zensatia.XMLs.Platon
             {
                 decimal kwota;
                 // The gross ADis price is parsed by the same rule; when the element is absent the
-                // getter throws rather than returning null.
-                if (decimal.TryParse(InvoiceUnitGrossPriceADis.Replace(".", ","), out kwota))
+                // getter returns null.
+                if (decimal.TryParse(InvoiceUnitGrossPriceADis?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
@@ -162,7 +162,7 @@ namespace zensatia.XMLs.Platon
             {
                 decimal kwota;
                 // The rate is taken as written, so "23" yields 23 and not 0.23.
-                if (decimal.TryParse(TaxRate.Replace(".", ","), out kwota))
+                if (decimal.TryParse(TaxRate?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
@@ -184,7 +184,7 @@ namespace zensatia.XMLs.Platon
                 decimal kwota;
                 // The line tax amount follows the same parse rule; a failed parse gives null, not
                 // zero.
-                if (decimal.TryParse(TaxAmount.Replace(".", ","), out kwota))
+                if (decimal.TryParse(TaxAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
@@ -201,9 +201,8 @@ namespace zensatia.XMLs.Platon
             get
             {
                 decimal kwota;
-                // The line net amount follows the same parse rule and culture dependence as the
-                // other amounts.
-                if (decimal.TryParse(NetAmount.Replace(".", ","), out kwota))
+                // The line net amount follows the same parse rule as the other amounts.
+                if (decimal.TryParse(NetAmount?.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out kwota))
                     return kwota;
                 else
                     return null;
