@@ -12,9 +12,9 @@ namespace NormeTor
         /// </summary>
         private SubiektDokumentEnum PobierzTypDok(ETypDokumentu_HandloMag typDok)
         {
-            if (typDok == ETypDokumentu_HandloMag.ZK)
+            if (typDok == ETypDokumentu_HandloMag.RW)
             {
-                return SubiektDokumentEnum.gtaSubiektDokumentZK;
+                return SubiektDokumentEnum.gtaSubiektDokumentRW;
             }
             else if (typDok == ETypDokumentu_HandloMag.FS)
             {
