@@ -203,12 +203,15 @@ namespace Tests
             Assert.Equal(aktualizuj ? "nowy@firma1.pl" : "biuro@firma1.pl", Sql("SELECT kh_EMail FROM kh__Kontrahent"));
         }
 
-        [Fact]
-        public void DokumentBezDodawaniaKontrahentaOdrzuconyIZapisanyWDzienniku()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DokumentBezDodawaniaKontrahentaOdrzuconyIZapisanyWDzienniku(bool aktualizuj)
         {
             core.Ustawienia.Kontrahenci_NieDodawajAutomatycznie = true;
+            core.Ustawienia.Kontrahenci_Aktualizuj = aktualizuj;
 
-            Assert.ThrowsAny<Exception>(() => Fs(Firma("1")));
+            Assert.Contains("Nie udało się poprawnie dodać kontrahenta", Assert.ThrowsAny<Exception>(() => Fs(Firma("1"))).Message);
 
             Assert.Contains("Zaznaczono blokadę automatycznego dodawania kontrahenta, więc nie został dodany", log);
             Assert.Equal(0L, Sql("SELECT COUNT(*) FROM kh__Kontrahent"));

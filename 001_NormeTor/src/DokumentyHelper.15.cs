@@ -50,8 +50,8 @@ namespace NormeTor
                 {
                     UzupelniDaneZGus(preKlient);
                 }
-                // With -1 from the blocked branch, Aktualizuj is still called with that value.
-                if (NormeTor.Ustawienia.Kontrahenci_Aktualizuj)
+                // With -1 from the blocked branch there is no partner to update.
+                if (NormeTor.Ustawienia.Kontrahenci_Aktualizuj && nKh > 0)
                 {
                     NormeTor.Klienci.Aktualizuj(preKlient, nKh);
                 }

@@ -236,7 +236,7 @@ namespace NormeTor
                     UzupelniDaneZGus(preKlient);
                 }
 
-                if (NormeTor.Ustawienia.Kontrahenci_Aktualizuj)
+                if (NormeTor.Ustawienia.Kontrahenci_Aktualizuj && kontrahentId > 0)
                 {
                     NormeTor.Klienci.Aktualizuj(preKlient, kontrahentId);
                 }
