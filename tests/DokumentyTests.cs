@@ -128,6 +128,19 @@ namespace Tests
             Assert.Equal(100m + (decimal)(cena ?? 0), Liczba("SELECT dok_WartNetto FROM dok__Dokument"));
         }
 
+        [Fact]
+        public void StawkaVatTransportuWgSymboluWielkimiLiterami()
+        {
+            var dok = Dokument(ETypDokumentu_HandloMag.FS);
+            dok.UslugaTransportu = "Kurier";
+            dok.UslugaTransportuCenaNetto = 15;
+            dok.UslugaTransportuStawkaVat = "ZW";
+
+            core.Dokumenty.Utworz(dok);
+
+            Assert.Equal(5m, Liczba("SELECT ob_VatId FROM dok_Pozycja WHERE ob_Lp = 2"));
+        }
+
         [Theory]
         [InlineData(ERodzajTransakcjiVAT.WNT, 2)]
         [InlineData(ERodzajTransakcjiVAT.IMU, 4)]

@@ -105,7 +105,7 @@ namespace NormeTor
                         {
                             // Looks the rate up by name or symbol first. Only if neither matches
                             // does it fall back to reading the text as a number.
-                            StawkaVAT stawka = NormeTor.StawkiVAT().Where(s => s.Nazwa.ToLower() == preDokument.UslugaTransportuStawkaVat.ToLower() || s.Symbol.ToLower() == preDokument.UslugaTransportuStawkaVat).FirstOrDefault();
+                            StawkaVAT stawka = NormeTor.StawkiVAT().Where(s => s.Nazwa.ToLower() == preDokument.UslugaTransportuStawkaVat.ToLower() || s.Symbol.ToLower() == preDokument.UslugaTransportuStawkaVat.ToLower()).FirstOrDefault();
                             if (stawka == null)
                             {
                                 decimal outputStawkiVat = 0;
