@@ -141,6 +141,19 @@ namespace Tests
             Assert.Equal(5m, Liczba("SELECT ob_VatId FROM dok_Pozycja WHERE ob_Lp = 2"));
         }
 
+        [Fact]
+        public void BladNadaniaWartosciDokumentuNieZapisujeDokumentu()
+        {
+            // Pozycje bez cen: wartości dokumentu nie da się nadać rabatem.
+            var dok = Dokument(ETypDokumentu_HandloMag.FS);
+            dok.Produkty[0].CenaNettoPoRabacie = 0;
+            dok.Produkty.Add(new PrePozycja { Towar = new PreTowar { Symbol = "DONICA" }, Ilosc = 1, Vat = 23, CenaNettoPoRabacie = 0 });
+            dok.WartoscBrutto = 50;
+
+            Assert.Contains("Błąd podczas ustawiania wartości dokumentu", Assert.ThrowsAny<Exception>(() => core.Dokumenty.Utworz(dok)).Message);
+            Assert.Equal(0L, Sql("SELECT COUNT(*) FROM dok__Dokument"));
+        }
+
         [Theory]
         [InlineData(ERodzajTransakcjiVAT.WNT, 2)]
         [InlineData(ERodzajTransakcjiVAT.IMU, 4)]

@@ -18,12 +18,15 @@ namespace NormeTor
                 {
                     if (summary.TotalWithTax > 0)
                     {
-                        // Only a positive gross total is applied; on zero, negative or a failure
-                        // the document keeps its computed value and no error is reported.
+                        // Only a positive gross total is applied; on zero or negative the
+                        // document keeps its computed value, and a failure is rethrown.
                         dok.NadajRabatDoWartosci(summary.TotalWithTax);
                     }
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    throw new Exception("Błąd podczas ustawiania wartości dokumentu: " + ex.Message);
+                }
             }
         }
         private void DodajUslugeTransportu(SuDokument dok, EDocument preDokument)

@@ -27,7 +27,10 @@ namespace NormeTor
                         dok.NadajRabatDoWartosci(preDokument.WartoscPoRabacieBrutto);
                     }
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    throw new Exception("Błąd podczas ustawiania wartości dokumentu: " + ex.Message);
+                }
             }
         }
 
