@@ -20,27 +20,29 @@ namespace NormeTor
         /// <summary>
         /// Maps the numeric VAT operation kind stored on the document to the exchange library's
         /// transaction kind. Codes that match no branch give null rather than a default, so callers
-        /// must decide what a missing kind means. The result depends only on
-        /// TransakcjaRodzajOperacjiVat and on no other field of the document.
+        /// must decide what a missing kind means. The result depends on
+        /// TransakcjaRodzajOperacjiVat and on whether the document is a correction (FSk, FZk).
         /// </summary>
         private ERodzajTransakcjiVAT? PobierzRodzajTransakcjiVAT(SuDokument dok)
         {
             // The conditions are tested from top to bottom and the first match wins, so the
             // position of a branch decides the result whenever a code appears more than once.
             // Reordering the chain can therefore change the output for existing documents. For
-            // example, 0 gives Krajowa, 1 gives WewnatrzwspolnotowaDostawa, 21 gives
+            // example, 0 gives Krajowa (KrajowaKorekta on a correction, whose codes 0, 1, 2, 3, 4
+            // and 6 skip the plain branches), 1 gives WewnatrzwspolnotowaDostawa, 21 gives
             // ProceduraOSSUnijna, 23 gives ProceduraIOSS and 19 gives ProceduraMarzy. A code such
             // as 5, which no branch lists, falls through to the cast null at the end. Any new code
             // must be added before that final null, or it will still map to no value. The property
             // is read again in each comparison rather than once.
+            bool korekta = dok.Typ == TypyDokumentow_HandloMag.FSk.Typ_GT || dok.Typ == TypyDokumentow_HandloMag.FZk.Typ_GT;
             return (
-                dok.TransakcjaRodzajOperacjiVat == 0 ? ERodzajTransakcjiVAT.Krajowa :
+                !korekta && dok.TransakcjaRodzajOperacjiVat == 0 ? ERodzajTransakcjiVAT.Krajowa :
                 (
-                    dok.TransakcjaRodzajOperacjiVat == 1 ? ERodzajTransakcjiVAT.WewnatrzwspolnotowaDostawa :
+                    !korekta && dok.TransakcjaRodzajOperacjiVat == 1 ? ERodzajTransakcjiVAT.WewnatrzwspolnotowaDostawa :
                     (
-                        dok.TransakcjaRodzajOperacjiVat == 4 ? ERodzajTransakcjiVAT.OdwrotneObciazenie :
+                        !korekta && dok.TransakcjaRodzajOperacjiVat == 4 ? ERodzajTransakcjiVAT.OdwrotneObciazenie :
                         (
-                            dok.TransakcjaRodzajOperacjiVat == 6 ? ERodzajTransakcjiVAT.PozaTerytoriumKraju :
+                            !korekta && dok.TransakcjaRodzajOperacjiVat == 6 ? ERodzajTransakcjiVAT.PozaTerytoriumKraju :
                             (
                                 dok.TransakcjaRodzajOperacjiVat == 21 ? ERodzajTransakcjiVAT.ProceduraOSSUnijna :
                                 (
@@ -50,9 +52,9 @@ namespace NormeTor
                                         (
                                             dok.TransakcjaRodzajOperacjiVat == 12 ? ERodzajTransakcjiVAT.UslugiPozaTerytoriumKraju :
                                             (
-                                                dok.TransakcjaRodzajOperacjiVat == 2 ? ERodzajTransakcjiVAT.Eksport :
+                                                !korekta && dok.TransakcjaRodzajOperacjiVat == 2 ? ERodzajTransakcjiVAT.Eksport :
                                                 (
-                                                    dok.TransakcjaRodzajOperacjiVat == 3 ? ERodzajTransakcjiVAT.TransakcjaTrojstronna :
+                                                    !korekta && dok.TransakcjaRodzajOperacjiVat == 3 ? ERodzajTransakcjiVAT.TransakcjaTrojstronna :
                                                     (
                                                         dok.TransakcjaRodzajOperacjiVat == 1 ? ERodzajTransakcjiVAT.WewnatrzwspolnotowaDostawaKorekta :
                                                         (
