@@ -197,7 +197,8 @@ namespace Tests
         [Fact]
         public void PobierzTworzyNiezapisanyTowar()
         {
-            InsERT.Towar tw = towary.Pobierz(new PreTowar { Symbol = "NOWY", Nazwa = "Nowy", Vat = "2", JM = "kg" });
+            // Stawka jako tekst, tak jak podaje ją PobierzPodstawowe.
+            InsERT.Towar tw = towary.Pobierz(new PreTowar { Symbol = "NOWY", Nazwa = "Nowy", Vat = "8", JM = "kg" });
 
             Assert.Equal(new[] { "NOWY", "Nowy", "kg" }, new[] { tw.Symbol, tw.Nazwa, tw.Miary.Podstawowa });
             Assert.Equal(2, (int)tw.SprzedazVatId);

@@ -701,14 +701,14 @@ namespace NormeTor
         public InsERT.Towar Pobierz(zenrilor.PreEncjeERP.PreTowar preTowar)
         {
             // This creates a new, unsaved product object and returns it still open. Errors after
-            // the name is set are swallowed, so later fields may be left unset without notice.
+            // the name is set are logged as a warning, and later fields are left unset.
             Towar tw = TwManager.DodajTowar();
             tw.Symbol = preTowar.Symbol;
             tw.Nazwa = preTowar.Nazwa;
             try
             {
                 tw.SymbolUDostawcy = preTowar.SymbolDostawcy;
-                tw.SprzedazVatId = preTowar.Vat;
+                tw.SprzedazVatId = NormeTor.StawkiVAT().Where(s => s.Stawka.ToString() == preTowar.Vat).First().ID;
                 tw.Miary.Podstawowa = preTowar.JM;
                 if (preTowar.KodKreskowy != "")
                 {
@@ -716,9 +716,9 @@ namespace NormeTor
                 }
                 tw.CenaKartotekowa = preTowar.CenaKartotekowaNetto;
             }
-            catch
+            catch (Exception ex)
             {
-
+                Worker?.ReportProgress(-1, new WiadomoscLoga("Ostrzeżenie: Nie udało się dodać wszystkich informacji o towarze " + preTowar.Symbol + " " + preTowar.Nazwa + ": " + ex.Message, ERodzajInfo.Ostrzezenie));
             }
 
             return tw;
