@@ -689,6 +689,7 @@ namespace NormeTor
                     
                 }
 
+                tw.Zamknij();
                 return pre;
 
             }
