@@ -309,7 +309,8 @@ namespace NormeTor
                         kh.AdresyDostaw.Zapisz();
                         kh.Zamknij();
                         // The address id is read back by searching again after saving, using the
-                        // same name, street, code, city and country as the first search.
+                        // same name, street, house number, code, city and country as the first
+                        // search.
                         lista = PobierzAdresyDostawKontrahenta(idKh);
                         idkhAdres = ZnajdzAdresDostawy(addressData, idPanstwo, lista);
                         if (idkhAdres > 0)
@@ -382,6 +383,7 @@ namespace NormeTor
                     string cmd = "SELECT adrh_Id FROM adr_Historia " +
                         " WHERE (adrh_Nazwa = '" + DoSql(nazwa) + "' " +
                         " AND adrh_Ulica = '" + DoSql(preAdres.Street) + "'" +
+                        " AND adrh_NrDomu = '" + DoSql(preAdres.StreetNumber) + "'" +
                         " AND adrh_Kod = '" + DoSql(preAdres.PostCode) + "'" +
                         " AND adrh_Miejscowosc = '" + DoSql(preAdres.City) + "'" +
                         " AND adrh_IdPanstwo = " + idPanstwo.ToString() + ") " +
