@@ -399,10 +399,13 @@ namespace NormeTor
                     }
                     rs.Close();
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    throw new Exception("Błąd wyszukiwania adresu dostawy: " + ex.Message);
+                }
             }
-            // Returns -1 when the list is empty, nothing matches or the query throws, so callers
-            // treat any value of 0 or less as "not found".
+            // Returns -1 when the list is empty or nothing matches, so callers treat any value of
+            // 0 or less as "not found"; a failed query throws.
             return id;
         }
         private static string DoSql(string wartosc)

@@ -394,7 +394,7 @@ namespace NormeTor
         }
 
         /// <summary>
-        /// Returns -1 when the list is empty, when no row matches, or when the query throws.
+        /// Returns -1 when the list is empty or when no row matches; a failed query throws.
         /// Callers only accept ids greater than 0.
         /// </summary>
         private int ZnajdzAdresDostawy(PreAdres preAdres, int idPanstwo, List<int> lista)
@@ -430,8 +430,9 @@ namespace NormeTor
                     }
                     rsAdr.Close();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    throw new Exception("Błąd wyszukiwania adresu dostawy: " + ex.Message);
                 }
             }
             return idAdresDostawy;
