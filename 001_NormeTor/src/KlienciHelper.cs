@@ -492,14 +492,17 @@ namespace NormeTor
             DateTime doDaty = DataFs.AddDays(zakresDni);
             if (WartoscUwagiNaFs != null && WartoscUwagiNaFs != "")
             {
-                // LIKE with % on both sides matches the remark anywhere in dok_Uwagi. Dates are
-                // formatted with the current culture's short date pattern, so the SQL Server
-                // session must read that format the same way.
-                String zapytanie = "SELECT dok_OdbiorcaId, dok_WartBrutto FROM dok__Dokument WHERE dok_Uwagi like '%" + WartoscUwagiNaFs.Replace("'", "''") + "%' and dok_DataWyst >= '" 
-                                   + odDaty.ToShortDateString() + "' and dok_DataWyst <= '" 
-                                   + doDaty.ToShortDateString() + "'";
+                // LIKE with % on both sides matches the remark anywhere in dok_Uwagi. The dates
+                // (day only, no time) go as parameters, so no date text depends on the culture.
+                String zapytanie = "SELECT dok_OdbiorcaId, dok_WartBrutto FROM dok__Dokument WHERE dok_Uwagi like '%" + WartoscUwagiNaFs.Replace("'", "''") + "%' and dok_DataWyst >= ?"
+                                   + " and dok_DataWyst <= ?";
+                Command cmd = new Command();
+                cmd.ActiveConnection = SubConn;
+                cmd.CommandText = zapytanie;
+                cmd.Parameters.Append(cmd.CreateParameter("", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 0, odDaty.Date));
+                cmd.Parameters.Append(cmd.CreateParameter("", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 0, doDaty.Date));
                 rst.CursorLocation = CursorLocationEnum.adUseClient;
-                rst.Open(zapytanie, SubConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, (int)CommandTypeEnum.adCmdText);
+                rst.Open(cmd, Type.Missing, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
                 liczba_kh = 0;
                 while (!rst.EOF)
                 {

@@ -16,7 +16,7 @@ namespace ADODB
     public enum CursorTypeEnum { adOpenUnspecified = -1, adOpenForwardOnly = 0, adOpenStatic = 3 }
     public enum LockTypeEnum { adLockUnspecified = -1, adLockReadOnly = 1 }
     public enum CommandTypeEnum { adCmdText = 1 }
-    public enum DataTypeEnum { adInteger = 3, adVarChar = 200, adVarWChar = 202 }
+    public enum DataTypeEnum { adInteger = 3, adDBTimeStamp = 135, adVarChar = 200, adVarWChar = 202 }
     public enum ParameterDirectionEnum { adParamInput = 1 }
     public enum ExecuteOptionEnum { adExecuteNoRecords = 128 }
     public enum ObjectStateEnum { adStateOpen = 1 }
