@@ -310,7 +310,7 @@ namespace NormeTor
                         if (poz.Liczba > poz_liczba + 1)
                         {
                             poz3 = poz[poz_liczba + 1];
-                            poz3.IloscJm = preDokument.Produkty[i].Ilosc;
+                            poz3.IloscJm = preDokument.Produkty[i].Ilosc < 0 ? 0 : preDokument.Produkty[i].Ilosc;
                             if (poz2.CenaNettoPoRabacie > 0)
                             {
                                 poz3.CenaNettoPoRabacie = Decimal.Divide(poz2.CenaNettoPoRabacie, 2);
