@@ -274,13 +274,20 @@ namespace NormeTor
                 if(dok.Typ == TypyDokumentow_HandloMag.FSk.Typ_GT || dok.Typ == TypyDokumentow_HandloMag.FZk.Typ_GT)
                 {
                     // Correction invoices (FSk, FZk) hold SuPozycjaKorekty items and need this
-                    // separate loop. Here TowarId is used without a DBNull check, unlike the
-                    // normal item branch.
+                    // separate loop. As in the normal item branch, a line without a product link
+                    // does not look the product up; it gets an empty PreTowar.
                     foreach (SuPozycjaKorekty poz in dok.Pozycje)
                     {
                         var pozPre = new PrePozycja();
 
-                        pozPre.Towar = Towary.PobierzPodstawowe(poz.TowarId);
+                        if (DBNull.Value.Equals(poz.TowarId) == false)
+                        {
+                            pozPre.Towar = Towary.PobierzPodstawowe(poz.TowarId);
+                        }
+                        else
+                        {
+                            pozPre.Towar = new PreTowar();
+                        }
 
                         pozPre.Ilosc = poz.IloscJm;
                         pozPre.Vat = poz.VatProcent;
