@@ -143,6 +143,7 @@ namespace NormeTor
                 }
                 catch (Exception ex)
                 {
+                    try { sd?.Zamknij(); } catch (Exception) { }
                     Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas usuwania PW (\"" + dok_NrPelny + "\")" + ex.Message, ERodzajInfo.Zle));
                 }
 

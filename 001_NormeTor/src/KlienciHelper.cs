@@ -192,11 +192,12 @@ namespace NormeTor
                             rst.CursorLocation = CursorLocationEnum.adUseClient;
                             rst.Open(zapytanie, SubConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, (int)CommandTypeEnum.adCmdText);
                             licznik = 0;
-                            // Each row loads a customer and overwrites the previous one, so with
+                            // Each row closes the previous customer and loads its own, so with
                             // duplicates the last row returned by the query is the one kept.
                             while (!rst.EOF)
                             {
                                 //W przypadku wystąpienia więcej niż jednego kontrahenta o takiej samej nazwie przypisywany jest ostatni wyszukany
+                                kontrahent?.Zamknij();
                                 kontrahent = KhManager.Wczytaj(rst.Fields["kh_Id"].Value);
                                 licznik++;
                                 rst.MoveNext();
@@ -226,6 +227,7 @@ namespace NormeTor
                             while (!rst.EOF)
                             {
                                 //W przypadku wystąpienia więcej niż jednego kontrahenta z takim samym adresem email przypisywany jest ostatni wyszukany
+                                kontrahent?.Zamknij();
                                 kontrahent = KhManager.Wczytaj(rst.Fields["kh_Id"].Value);
                                 licznik++;
                                 rst.MoveNext();
@@ -583,6 +585,7 @@ namespace NormeTor
                 }
                 catch (Exception ex)
                 {
+                    try { kh.Zamknij(); } catch { }
                     throw new Exception("Błąd dodawania adresu dostawy: " + ex.Message);
                 }
             }
