@@ -18,12 +18,15 @@ namespace NormeTor
                 {
                     if (summary.TotalWithTax > 0)
                     {
-                        // Only a positive gross total is applied; on zero, negative or a failure
-                        // the document keeps its computed value and no error is reported.
+                        // Only a positive gross total is applied; on zero or negative the
+                        // document keeps its computed value, and a failure is rethrown.
                         dok.NadajRabatDoWartosci(summary.TotalWithTax);
                     }
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    throw new Exception("Błąd podczas ustawiania wartości dokumentu: " + ex.Message);
+                }
             }
         }
         private void DodajUslugeTransportu(SuDokument dok, EDocument preDokument)
@@ -306,7 +309,8 @@ namespace NormeTor
                         kh.AdresyDostaw.Zapisz();
                         kh.Zamknij();
                         // The address id is read back by searching again after saving, using the
-                        // same name, street, code, city and country as the first search.
+                        // same name, street, house number, code, city and country as the first
+                        // search.
                         lista = PobierzAdresyDostawKontrahenta(idKh);
                         idkhAdres = ZnajdzAdresDostawy(addressData, idPanstwo, lista);
                         if (idkhAdres > 0)
@@ -379,6 +383,7 @@ namespace NormeTor
                     string cmd = "SELECT adrh_Id FROM adr_Historia " +
                         " WHERE (adrh_Nazwa = '" + DoSql(nazwa) + "' " +
                         " AND adrh_Ulica = '" + DoSql(preAdres.Street) + "'" +
+                        " AND adrh_NrDomu = '" + DoSql(preAdres.StreetNumber) + "'" +
                         " AND adrh_Kod = '" + DoSql(preAdres.PostCode) + "'" +
                         " AND adrh_Miejscowosc = '" + DoSql(preAdres.City) + "'" +
                         " AND adrh_IdPanstwo = " + idPanstwo.ToString() + ") " +
@@ -394,10 +399,13 @@ namespace NormeTor
                     }
                     rs.Close();
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    throw new Exception("Błąd wyszukiwania adresu dostawy: " + ex.Message);
+                }
             }
-            // Returns -1 when the list is empty, nothing matches or the query throws, so callers
-            // treat any value of 0 or less as "not found".
+            // Returns -1 when the list is empty or nothing matches, so callers treat any value of
+            // 0 or less as "not found"; a failed query throws.
             return id;
         }
         private static string DoSql(string wartosc)

@@ -27,7 +27,10 @@ namespace NormeTor
                         dok.NadajRabatDoWartosci(preDokument.WartoscPoRabacieBrutto);
                     }
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    throw new Exception("Błąd podczas ustawiania wartości dokumentu: " + ex.Message);
+                }
             }
         }
 
@@ -105,7 +108,7 @@ namespace NormeTor
                         {
                             // Looks the rate up by name or symbol first. Only if neither matches
                             // does it fall back to reading the text as a number.
-                            StawkaVAT stawka = NormeTor.StawkiVAT().Where(s => s.Nazwa.ToLower() == preDokument.UslugaTransportuStawkaVat.ToLower() || s.Symbol.ToLower() == preDokument.UslugaTransportuStawkaVat).FirstOrDefault();
+                            StawkaVAT stawka = NormeTor.StawkiVAT().Where(s => s.Nazwa.ToLower() == preDokument.UslugaTransportuStawkaVat.ToLower() || s.Symbol.ToLower() == preDokument.UslugaTransportuStawkaVat.ToLower()).FirstOrDefault();
                             if (stawka == null)
                             {
                                 decimal outputStawkiVat = 0;
@@ -391,7 +394,7 @@ namespace NormeTor
         }
 
         /// <summary>
-        /// Returns -1 when the list is empty, when no row matches, or when the query throws.
+        /// Returns -1 when the list is empty or when no row matches; a failed query throws.
         /// Callers only accept ids greater than 0.
         /// </summary>
         private int ZnajdzAdresDostawy(PreAdres preAdres, int idPanstwo, List<int> lista)
@@ -427,8 +430,9 @@ namespace NormeTor
                     }
                     rsAdr.Close();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    throw new Exception("Błąd wyszukiwania adresu dostawy: " + ex.Message);
                 }
             }
             return idAdresDostawy;
