@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using erpLinker_EDI_XML;
 using zenrilor.PreEncjeERP;
@@ -131,10 +132,10 @@ namespace NormeTor
                                     return false;
                                 }).FirstOrDefault();
 
-                            // As a last resort the code is parsed as a number after removing "%"
-                            // and turning "." into ",", so "23%" or "8.0" can match. This lookup
+                            // As a last resort the code is parsed as a number after removing "%",
+                            // a comma read as a dot, so "23%", "8.0" or "8,0" can match. This lookup
                             // ignores the country, so the first rate with that percentage wins.
-                            if (stawkaVAT == null && decimal.TryParse(item.TaxCode?.Replace("%", "").Replace(".", ","), out decimal parsed))
+                            if (stawkaVAT == null && decimal.TryParse(item.TaxCode?.Replace("%", "").Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsed))
                                 stawkaVAT = this.NormeTor.StawkiVAT().Where(s =>
                                 {
                                     return s.Stawka == parsed;

@@ -378,18 +378,22 @@ namespace NormeTor
                 {
                     Recordset rs = new Recordset();
                     // Text values go through DoSql, which doubles single quotes, so a street like
-                    // O'Hara becomes 'O''Hara' in the query; the country id is an int and needs no
-                    // quoting.
+                    // O'Hara becomes 'O''Hara' in the query; the house number is a "?" parameter;
+                    // the country id is an int and needs no quoting.
                     string cmd = "SELECT adrh_Id FROM adr_Historia " +
                         " WHERE (adrh_Nazwa = '" + DoSql(nazwa) + "' " +
                         " AND adrh_Ulica = '" + DoSql(preAdres.Street) + "'" +
-                        " AND adrh_NrDomu = '" + DoSql(preAdres.StreetNumber) + "'" +
+                        " AND adrh_NrDomu = ?" +
                         " AND adrh_Kod = '" + DoSql(preAdres.PostCode) + "'" +
                         " AND adrh_Miejscowosc = '" + DoSql(preAdres.City) + "'" +
                         " AND adrh_IdPanstwo = " + idPanstwo.ToString() + ") " +
                         " AND adrh_Id IN " + ids;
+                    Command polecenie = new Command();
+                    polecenie.ActiveConnection = SubConn;
+                    polecenie.CommandText = cmd;
+                    DodajParametrTekstowy(polecenie, preAdres.StreetNumber);
                     rs.CursorLocation = CursorLocationEnum.adUseClient;
-                    rs.Open(cmd, SubConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                    rs.Open(polecenie, Type.Missing, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
                     // Only the first matching row is taken; when several stored addresses match,
                     // the one returned depends on the row order the query yields.
                     while (!rs.EOF)

@@ -3,6 +3,7 @@ using InsERT;
 using zenrilor.PreEncjeERP;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace NormeTor
@@ -112,9 +113,9 @@ namespace NormeTor
                             if (stawka == null)
                             {
                                 decimal outputStawkiVat = 0;
-                                // Dots are turned into commas before parsing, so "23" and "0.23"
-                                // both parse under a comma-decimal culture.
-                                if (decimal.TryParse(preDokument.UslugaTransportuStawkaVat.Replace(".", ","), out outputStawkiVat))
+                                // A comma is read as a dot, so "23", "0.23" and "0,23" parse
+                                // whatever the current culture.
+                                if (decimal.TryParse(preDokument.UslugaTransportuStawkaVat.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out outputStawkiVat))
                                 {
                                     // A fraction between 0 and 1 is read as a ratio. For example,
                                     // 0.23 becomes 23 so it compares against the percentage stored
