@@ -1,5 +1,5 @@
 // Zastępnik klienta usługi rejestru firm (GusGetterClient), napisany z wywołań w NormeTor
-// (DokumentyHelper.cs, DokumentyHelper.6.cs). Nie łączy się z siecią: szuka NIP-u w pliku
+// (DokumentyHelper.cs, DokumentyHelper.WewnetrznyKontrahent.cs). Nie łączy się z siecią: szuka NIP-u w pliku
 // rejestr.txt leżącym obok tej biblioteki (kolumny rozdzielone tabulatorem, opis w nagłówku pliku).
 using System;
 using System.IO;
