@@ -41,7 +41,7 @@ namespace NormeTor
                     }
                     catch (Exception ex)
                     {
-                        this.Worker?.ReportProgress(-1, new WiadomoscLoga($"Błąd podczas ustawiania formy płatności: {ex.Message}", ERodzajInfo.Blad));
+                        Worker?.ReportProgress(-1, new WiadomoscLoga($"Błąd podczas ustawiania formy płatności: {ex.Message}", ERodzajInfo.Blad));
                     }
 
                     UstawStatus(SuDok, eDocument);
@@ -56,7 +56,7 @@ namespace NormeTor
                             throw new Exception($"Istnieje już taki dokument na tym magazynie - {db.Numer}");
                     }
 
-                    if (!this.NormeTor.Ustawienia.Stany_UwzgledniajRezerwacje)
+                    if (!NormeTor.Ustawienia.Stany_UwzgledniajRezerwacje)
                         SuDok.PozycjeBrakujace.PomijanieRezerwacji = true;
 
                     SuDok.Zapisz();
@@ -92,7 +92,7 @@ namespace NormeTor
                     {
                     }
 
-                    var sgtError = this.NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message);
+                    var sgtError = NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message);
                     if (!String.IsNullOrWhiteSpace(braki))
                     {
                         sgtError = $"{sgtError}. BRAKI: {braki}";

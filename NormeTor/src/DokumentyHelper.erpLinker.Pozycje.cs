@@ -26,7 +26,7 @@ namespace NormeTor
                 DocumentItem item = preDokument.Items[i];
                 if (item != null)
                 {
-                    towar = this.NormeTor.Towary.Znajdz(item);
+                    towar = NormeTor.Towary.Znajdz(item);
                     if (towar != null)
                     {
                         listaTowarow.Add(towar.Identyfikator);
@@ -88,7 +88,7 @@ namespace NormeTor
                             int? idPanstwa = null;
                             try
                             {
-                                idPanstwa = this.NormeTor.Klienci.IdPanstwa(dok.KontrahentId);
+                                idPanstwa = NormeTor.Klienci.IdPanstwa(dok.KontrahentId);
                             }
                             catch { }
 
@@ -117,7 +117,7 @@ namespace NormeTor
                             // or its text as a symbol, then the parsed code. The first match in
                             // StawkiVAT() order is used.
                             if (!string.IsNullOrWhiteSpace(item.TaxCode))
-                                stawkaVAT = this.NormeTor.StawkiVAT().Where(s =>
+                                stawkaVAT = NormeTor.StawkiVAT().Where(s =>
                                 {
                                     if (s.Nazwa.ToLower() == item.TaxCode?.ToLower() || s.Symbol.ToLower() == item.TaxCode?.ToLower())
                                         return s.IdPanstwo == idPanstwa;
@@ -125,7 +125,7 @@ namespace NormeTor
                                 }).FirstOrDefault();
 
                             if (stawkaVAT == null && item.TaxRate != null)
-                                stawkaVAT = this.NormeTor.StawkiVAT().Where(s =>
+                                stawkaVAT = NormeTor.StawkiVAT().Where(s =>
                                 {
                                     if (s.Stawka == item.TaxRate.Value || s.Symbol == item.TaxRate.Value.ToString())
                                         return s.IdPanstwo == idPanstwa;
@@ -136,7 +136,7 @@ namespace NormeTor
                             // a comma read as a dot, so "23%", "8.0" or "8,0" can match. This lookup
                             // ignores the country, so the first rate with that percentage wins.
                             if (stawkaVAT == null && decimal.TryParse(item.TaxCode?.Replace("%", "").Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsed))
-                                stawkaVAT = this.NormeTor.StawkiVAT().Where(s =>
+                                stawkaVAT = NormeTor.StawkiVAT().Where(s =>
                                 {
                                     return s.Stawka == parsed;
                                 }).FirstOrDefault();
@@ -152,10 +152,10 @@ namespace NormeTor
                                 var panstwo = "Polska";
                                 if (idPanstwa != null) 
                                 {
-                                    var p2 = this.NormeTor.Panstwa().FirstOrDefault(x => x.ID == idPanstwa);
-                                    if (p2 != null) 
+                                    var znalezionePanstwo = NormeTor.Panstwa().FirstOrDefault(x => x.ID == idPanstwa);
+                                    if (znalezionePanstwo != null) 
                                     {
-                                        panstwo = p2.Nazwa;
+                                        panstwo = znalezionePanstwo.Nazwa;
                                     }
                                 }
                                 var stawka = !string.IsNullOrWhiteSpace(item.TaxCode) ? item.TaxCode : item.TaxRate?.ToString();
@@ -183,7 +183,7 @@ namespace NormeTor
                                 {
 
                                     // Sprawdz czy Towar ma wymagana jm
-                                    if (this.NormeTor.Towary.CzyTowarMaJm(listaTowarow[i], item.UnitOfMeasure) < 1)
+                                    if (NormeTor.Towary.CzyTowarMaJm(listaTowarow[i], item.UnitOfMeasure) < 1)
                                         throw new Exception("Nie znaleziono jednostki miary o symbolu: " + item.UnitOfMeasure + " dla towaru [" + p.TowarSymbol + "] " + p.TowarNazwa);
 
                                     p.Jm = item.UnitOfMeasure;
