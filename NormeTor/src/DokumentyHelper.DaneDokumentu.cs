@@ -270,10 +270,10 @@ namespace NormeTor
         /// </summary>
         private void DodajAdresDostawy(SuDokument dok, int idKh, PreAdres addressData)
         {
-            InsERT.Kontrahent idKhnt = null;
+            InsERT.Kontrahent kontrahent = null;
             try
             {
-                idKhnt = NormeTor.Klienci.KhManager.Wczytaj((int)idKh);
+                kontrahent = NormeTor.Klienci.KhManager.Wczytaj(idKh);
                 
                 int idPanstwoPL = NormeTor.PobierzPanstwoPL().ID;
 
@@ -312,7 +312,7 @@ namespace NormeTor
                     //Próba automatycznego dodania adresu dostawy dla kontrahenta
                     try
                     {
-                        dynamic dAdrDostawy = idKhnt.AdresyDostaw.Dodaj(idKhnt.Identyfikator);
+                        dynamic dAdrDostawy = kontrahent.AdresyDostaw.Dodaj(kontrahent.Identyfikator);
                         InsERT.KhAdresDostawy KhAdresDostawy = dAdrDostawy;
 
                         KhAdresDostawy.Nazwa = addressData.Nazwa;
@@ -326,8 +326,8 @@ namespace NormeTor
                         // The save must happen before the search. The customer is closed here and
                         // closed again in finally, where any error from the second close is
                         // swallowed.
-                        idKhnt.AdresyDostaw.Zapisz();
-                        idKhnt.Zamknij();
+                        kontrahent.AdresyDostaw.Zapisz();
+                        kontrahent.Zamknij();
 
                         lista = PobierzAdresyDostawKontrahenta(idKh);
                         idAdres = ZnajdzAdresDostawy(addressData, idPanstwo, lista);
@@ -357,7 +357,7 @@ namespace NormeTor
             {
                 try
                 {
-                    idKhnt.Zamknij();
+                    kontrahent.Zamknij();
                 }
                 catch (Exception)
                 {

@@ -104,8 +104,8 @@ namespace NormeTor
                         //produkty mogą mieć null jako VAT
                         if (preDokument.Produkty[i].Vat != null || (preDokument.Produkty[i].VatSymbol != null && preDokument.Produkty[i].VatSymbol != ""))
                         {
-                            StawkaVAT index = null;
-                            StawkaVAT index2 = null;
+                            StawkaVAT stawka = null;
+                            StawkaVAT stawkaZastepcza = null;
                             int? idPanstwa = null;
                             // If the country cannot be read, idPanstwa stays null and the rates
                             // with no country are used.
@@ -137,27 +137,27 @@ namespace NormeTor
                                 preDokument.Produkty[i].Vat *= max;
                             }
 
-                            // index must match the customer's country. index2 ignores the country
+                            // stawka must match the customer's country. stawkaZastepcza ignores the country
                             // and is only a fallback. A symbol is tried before the numeric rate,
                             // and the numeric rate is tried only when the symbol found nothing for
                             // that country.
                             if (!String.IsNullOrWhiteSpace(preDokument.Produkty[i].VatSymbol))
                             {
-                                index = (StawkaVAT)NormeTor.StawkiVAT().Where(s => ((s.Nazwa.ToLower() == preDokument.Produkty[i].VatSymbol.ToLower()) || (s.Symbol.ToLower() == preDokument.Produkty[i].VatSymbol.ToLower())) && s.IdPanstwo == idPanstwa).FirstOrDefault();
-                                index2 = (StawkaVAT)NormeTor.StawkiVAT().Where(s => (s.Nazwa.ToLower() == preDokument.Produkty[i].VatSymbol.ToLower()) || (s.Symbol.ToLower() == preDokument.Produkty[i].VatSymbol.ToLower())).FirstOrDefault();
+                                stawka = NormeTor.StawkiVAT().Where(s => ((s.Nazwa.ToLower() == preDokument.Produkty[i].VatSymbol.ToLower()) || (s.Symbol.ToLower() == preDokument.Produkty[i].VatSymbol.ToLower())) && s.IdPanstwo == idPanstwa).FirstOrDefault();
+                                stawkaZastepcza = NormeTor.StawkiVAT().Where(s => (s.Nazwa.ToLower() == preDokument.Produkty[i].VatSymbol.ToLower()) || (s.Symbol.ToLower() == preDokument.Produkty[i].VatSymbol.ToLower())).FirstOrDefault();
                             }
 
-                            if (index == null && preDokument.Produkty[i].Vat != null)
+                            if (stawka == null && preDokument.Produkty[i].Vat != null)
                             {
                                 // The rate can match either the numeric Stawka or a Symbol equal
                                 // to the number's text.
-                                index = (StawkaVAT)NormeTor.StawkiVAT().Where(s => (s.Stawka == preDokument.Produkty[i].Vat || s.Symbol == preDokument.Produkty[i].Vat.ToString()) && s.IdPanstwo == idPanstwa).FirstOrDefault();
-                                index2 = (StawkaVAT)NormeTor.StawkiVAT().Where(s => (s.Stawka == preDokument.Produkty[i].Vat || s.Symbol == preDokument.Produkty[i].Vat.ToString())).FirstOrDefault();
+                                stawka = NormeTor.StawkiVAT().Where(s => (s.Stawka == preDokument.Produkty[i].Vat || s.Symbol == preDokument.Produkty[i].Vat.ToString()) && s.IdPanstwo == idPanstwa).FirstOrDefault();
+                                stawkaZastepcza = NormeTor.StawkiVAT().Where(s => (s.Stawka == preDokument.Produkty[i].Vat || s.Symbol == preDokument.Produkty[i].Vat.ToString())).FirstOrDefault();
                             }
 
-                            if (index != null)
+                            if (stawka != null)
                             {
-                                poz2.VatId = index.ID;
+                                poz2.VatId = stawka.ID;
                             }
                             else
                             {
@@ -171,11 +171,11 @@ namespace NormeTor
                                     if (panstwo != null)
                                         pan = panstwo.Nazwa;
                                 }
-                                string departed = string.IsNullOrWhiteSpace(preDokument.Produkty[i].VatSymbol) ? preDokument.Produkty[i].Vat.ToString() : preDokument.Produkty[i].VatSymbol;
-                                Worker?.ReportProgress(-1, new WiadomoscLoga("Nie znaleziono w Subiekcie stawki VAT: " + departed + ", dla państwa " + pan));
-                                if (index2 != null)
+                                string szukanaStawka = string.IsNullOrWhiteSpace(preDokument.Produkty[i].VatSymbol) ? preDokument.Produkty[i].Vat.ToString() : preDokument.Produkty[i].VatSymbol;
+                                Worker?.ReportProgress(-1, new WiadomoscLoga("Nie znaleziono w Subiekcie stawki VAT: " + szukanaStawka + ", dla państwa " + pan));
+                                if (stawkaZastepcza != null)
                                 {
-                                    poz2.VatId = index2.ID;
+                                    poz2.VatId = stawkaZastepcza.ID;
                                 }
                             }
                         }
@@ -381,7 +381,7 @@ namespace NormeTor
             // A header discount is applied after the recalculation and then spread over the lines.
             if (preDokument.Rabat > 0)
             {
-                dok.RabatProcent = (object)preDokument.Rabat;
+                dok.RabatProcent = preDokument.Rabat;
                 poz.PrzeliczWedlugRabatu();
             }
         }

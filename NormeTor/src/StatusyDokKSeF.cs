@@ -11,9 +11,9 @@ namespace NormeTor
         public EStatusDokKSeF StatusDoKSeF { get; set; }
 
         public string Nazwa { get; set; }
-        private StatusyDokKSeF(EStatusDokKSeF skutek, string nazwa)
+        private StatusyDokKSeF(EStatusDokKSeF status, string nazwa)
         {
-            this.StatusDoKSeF = skutek;
+            this.StatusDoKSeF = status;
             this.Nazwa = nazwa;
         }
         public static readonly StatusyDokKSeF

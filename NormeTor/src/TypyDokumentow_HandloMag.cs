@@ -51,9 +51,9 @@ namespace NormeTor
         {
         }
 
-        TypyDokumentow_HandloMag(ETypDokumentu_HandloMag rozpoznawajWg, string nazwa, int typGT)
+        TypyDokumentow_HandloMag(ETypDokumentu_HandloMag typ, string nazwa, int typGT)
         {
-            this.Typ = rozpoznawajWg;
+            this.Typ = typ;
             this.Nazwa = nazwa;
             this.Typ_GT = typGT;
         }
