@@ -20,7 +20,7 @@ namespace NormeTor
                 {
                     dokument = PrzygotujDokument(preDokument);
 
-                    dokument.PoziomCenyId = -4;
+                    dokument.PoziomCenyId = (int)EPoziomCen.CenaNajstarszejIstniejącejDostawy;
 
                     // Pozycje
                     DodajPozycje(dokument, preDokument);

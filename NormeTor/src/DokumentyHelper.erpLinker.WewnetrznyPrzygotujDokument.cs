@@ -16,7 +16,7 @@ namespace NormeTor
                 try
                 {
                     dokument = PrzygotujDokument(eDocument);
-                    dokument.PoziomCenyId = -4;
+                    dokument.PoziomCenyId = (int)EPoziomCen.CenaNajstarszejIstniejącejDostawy;
                     DodajPozycje(dokument, eDocument);
                     DodajUslugeTransportu(dokument, eDocument);
                     try
