@@ -286,11 +286,11 @@ namespace zensatia
                     KontrahenciLista wybierz = UstawieniaGlobalne.ERPHelper.Klienci.KhManager.Wybierz();
                     wybierz.MultiSelekcja = false;
                     wybierz.Wyswietl();
-                    foreach (Kontrahent towar in wybierz.ZaznaczeniKontrahenci())
+                    foreach (Kontrahent kontrahent in wybierz.ZaznaczeniKontrahenci())
                     {
-                        tworzonySchemat.KontrahentWybrany_Symbol = towar.Symbol;
-                        towar.Zamknij();
-                        break; // tak, żeby tylko raz była pobierany towar
+                        tworzonySchemat.KontrahentWybrany_Symbol = kontrahent.Symbol;
+                        kontrahent.Zamknij();
+                        break; // tak, żeby tylko raz był pobierany kontrahent
                     }
                     textBoxSymbolKontrahenta.Text = tworzonySchemat.KontrahentWybrany_Symbol;
                 }
@@ -444,11 +444,11 @@ namespace zensatia
                 // the lock state stay as they were.
                 if (wybierz.ZaznaczeniKontrahenci().LiczbaElementow > 0)
                 {
-                    foreach (Kontrahent towar in wybierz.ZaznaczeniKontrahenci())
+                    foreach (Kontrahent kontrahent in wybierz.ZaznaczeniKontrahenci())
                     {
-                        tworzonySchemat.KontrahentWybrany_Symbol = towar.Symbol;
-                        towar.Zamknij();
-                        break; // tak, żeby tylko raz była pobierany towar
+                        tworzonySchemat.KontrahentWybrany_Symbol = kontrahent.Symbol;
+                        kontrahent.Zamknij();
+                        break; // tak, żeby tylko raz był pobierany kontrahent
                     }
                     textBoxSymbolKontrahentaTab5.Text = tworzonySchemat.KontrahentWybrany_Symbol;
                     // A fixed customer applies to every document, so the customer settings are

@@ -104,7 +104,7 @@ namespace zensatia
                     tworzonySchemat.RozpoznawanieKontrahentow = khParam.RozpoznawanieWg;
 
                     // sprawdź czy wybrany typ dokumentu jest typem wewnętrznym
-                    var czyZnaczonTypDokumentuWPliku = NormeTor.TypyDokumentow_HandloMag.Wewnetrzne().Where(x => x.Typ == tworzonySchemat.TypDokumentu.Typ).FirstOrDefault();
+                    var typWewnetrzny = NormeTor.TypyDokumentow_HandloMag.Wewnetrzne().Where(x => x.Typ == tworzonySchemat.TypDokumentu.Typ).FirstOrDefault();
 
                     // Checked only for file-based schemes (any type but XML) when the
                     // item is not picked by hand. A mapped field must be named "Towar-" plus the
@@ -116,7 +116,7 @@ namespace zensatia
                         // rozpoznaje towar wg pól ale nie znalazł takiego pola na schemacie
                         MessageBox.Show("Do rozpoznawania towarów wybrano pole, którego nie zaznaczono na schemacie. Zmień sposób rozpoznawania towarów lub cofnij się i na schemacie wybierz kolumnę z polem Towar-" + towarParam.Nazwa, "Błędne pole", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    else if (tworzonySchemat.TypPliku != ETypPliku.XML && !tworzonySchemat.KontrahentyWybranyRecznie() && czyZnaczonTypDokumentuWPliku == null && !tworzonySchemat.ListaZmapowanychPolSchematu.Any(p => p.WybranePole.Nazwa.ToLower() == "klient-" + khParam.Nazwa.ToLower()) && khParam.RozpoznawanieWg != ERozpoznajKontrahentaWg.Dowolne)
+                    else if (tworzonySchemat.TypPliku != ETypPliku.XML && !tworzonySchemat.KontrahentyWybranyRecznie() && typWewnetrzny == null && !tworzonySchemat.ListaZmapowanychPolSchematu.Any(p => p.WybranePole.Nazwa.ToLower() == "klient-" + khParam.Nazwa.ToLower()) && khParam.RozpoznawanieWg != ERozpoznajKontrahentaWg.Dowolne)
                     {
                         // rozpoznaje kontrahenta po polach ale nie znalazł pola w schemacie
                         MessageBox.Show("Do rozpoznawania kontrahentów wybrano pole, którego nie zaznaczono na schemacie. Zmień sposób rozpoznawania kontrahentów lub cofnij się i na schemacie wybierz kolumnę z polem Klient-" + khParam.Nazwa, "Błędne pole", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -290,7 +290,6 @@ namespace zensatia
             // row is the combo that holds the schema field.
             for (int a = 0; a < dt.Columns.Count; a++)
             {
-                DataGridViewComboBoxCell combo = new DataGridViewComboBoxCell();
                 dataGridView1.Rows.Add(new object[] { dt.Columns[a].ColumnName });
             }
 
@@ -342,7 +341,6 @@ namespace zensatia
 
             for (int a = 0; a < dt.Columns.Count; a++)
             {
-                DataGridViewComboBoxCell combo = new DataGridViewComboBoxCell();
                 dataGridView1.Rows.Add(new object[] { dt.Columns[a].ColumnName });
             }
 

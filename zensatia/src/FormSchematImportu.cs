@@ -420,7 +420,7 @@ namespace zensatia
         private void buttonDalej1_Click(object sender, EventArgs e)
         {
             // Set false only when no file type is chosen; the wizard then stays on page 0.
-            bool evt = true;
+            bool wybranoTypPliku = true;
 
             if (radioButtonXML.Checked)
             {
@@ -447,11 +447,11 @@ namespace zensatia
             }
             else
             {
-                evt = false;
+                wybranoTypPliku = false;
                 MessageBox.Show("Wybrano niezaimplementowany typ plików do importu.");
             }
 
-            if (evt)
+            if (wybranoTypPliku)
             {
                 tabControl1.SelectedIndex = 1;
             }
