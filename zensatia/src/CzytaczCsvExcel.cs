@@ -92,7 +92,7 @@ namespace zensatia
         private DataTable GetDataTableFromCsv(string path, CsvUstawienia ustawienia)
         {
             var sciezka = Path.GetDirectoryName(path); var nazwa = Path.GetFileName(path);
-            DataTable products = null;
+            DataTable tabela = null;
             using (var gpa = new GenericParserAdapter(path))
             {
                 gpa.MaxBufferSize = 50 * 1024 * 1024;
@@ -107,9 +107,9 @@ namespace zensatia
                 gpa.TextQualifier = ustawienia.SeparatorTekstu;
                 gpa.FirstRowHasHeader = ustawienia.PierwszyWierszNaglowkiem;
                 
-                products = gpa.GetDataTable();                
+                tabela = gpa.GetDataTable();                
             }
-            return products;
+            return tabela;
         }
         private DataTable WorksheetToDataTable(ExcelWorksheet oSheet)
         {

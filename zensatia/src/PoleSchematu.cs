@@ -136,7 +136,7 @@ namespace zensatia
             ret.Add(Pozycja_JM);
             ret.Add(Pozycja_Opis);
             ret.Add(Pozycja_KodDostawy);
-            ret.Add(Pozycja_StawkVAT);
+            ret.Add(Pozycja_StawkaVAT);
             ret.Add(Pozycja_WartoscNettoPrzedRabatem);
             ret.Add(Pozycja_WartoscNettoPoRabacie);
             ret.Add(Pozycja_WartoscBruttoPrzedRabatem);
@@ -337,10 +337,10 @@ namespace zensatia
         public static readonly PoleSchematu Pozycja_Opis = new PoleSchematu(EPoleSchematu.Pozycja_Opis, "Pozycja-Opis", ERodzajPola.Pozycja);
         public static readonly PoleSchematu Pozycja_KodDostawy = new PoleSchematu(EPoleSchematu.Pozycja_KodDostawy, "Pozycja-Kod Dostawy", ERodzajPola.Pozycja);
         /// <summary>
-        /// The field name lacks an "a" but points to EPoleSchematu.Pozycja_StawkaVAT, the same
-        /// value the export lookup returns for "Stawka VAT".
+        /// Points to EPoleSchematu.Pozycja_StawkaVAT, the same value the export lookup returns for
+        /// "Stawka VAT".
         /// </summary>
-        public static readonly PoleSchematu Pozycja_StawkVAT = new PoleSchematu(EPoleSchematu.Pozycja_StawkaVAT, "Pozycja-Stawka VAT", ERodzajPola.Pozycja);
+        public static readonly PoleSchematu Pozycja_StawkaVAT = new PoleSchematu(EPoleSchematu.Pozycja_StawkaVAT, "Pozycja-Stawka VAT", ERodzajPola.Pozycja);
         public static readonly PoleSchematu Pozycja_WartoscNettoPrzedRabatem = new PoleSchematu(EPoleSchematu.Pozycja_WartoscNettoPrzedRabatem, "Pozycja-Wartość netto przed rabatem", ERodzajPola.Pozycja);
         public static readonly PoleSchematu Pozycja_WartoscNettoPoRabacie = new PoleSchematu(EPoleSchematu.Pozycja_WartoscNettoPoRabacie, "Pozycja-Wartość netto po rabacie", ERodzajPola.Pozycja);
         public static readonly PoleSchematu Pozycja_WartoscBruttoPrzedRabatem = new PoleSchematu(EPoleSchematu.Pozycja_WartoscBruttoPrzedRabatem, "Pozycja-Wartość brutto przed rabatem", ERodzajPola.Pozycja);

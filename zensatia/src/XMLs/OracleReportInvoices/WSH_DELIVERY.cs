@@ -33,11 +33,11 @@ namespace zensatia.XMLs.OracleReportInvoices
         {
             get
             {
-                DateTime kwota;
+                DateTime data;
                 // Parses with the current culture, so ambiguous day and month text depends on
                 // machine settings. Null or unparsable text gives null.
-                if (DateTime.TryParse(EXPIRATION_DATE, out kwota))
-                    return kwota;
+                if (DateTime.TryParse(EXPIRATION_DATE, out data))
+                    return data;
                 else
                     return null;
             }
