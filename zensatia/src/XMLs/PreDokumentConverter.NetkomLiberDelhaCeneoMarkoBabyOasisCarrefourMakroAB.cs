@@ -16,7 +16,6 @@ using System.Xml.Serialization;
 
 namespace zensatia.XMLs
 {
-	using XMLs = erpLinker_EDI_XML;
 	using XMLsCeneo = Ceneo;
 	using XMLsCeneoOffers = CeneoOffers;
 	using XMLsDelha = Delha;
@@ -33,7 +32,7 @@ namespace zensatia.XMLs
 		/// One EDocument is built per Netkom invoice. Throws when the root or its invoice list is
 		/// missing.
 		/// </summary>
-		public static XMLs.ErpLinkerDocuments Convert(XMLsNetkom.Invoices xml)
+		public static ErpLinkerDocuments Convert(XMLsNetkom.Invoices xml)
 		{
 			if (xml == null || xml?.Invoice == null)
 			{
@@ -94,19 +93,19 @@ namespace zensatia.XMLs
 				doc.Items = new List<DocumentItem>();
 				foreach (var ite in invoiceItem.Positions.Position)
 				{
-					var producycik = new DocumentItem();
-					producycik.Amount = PobierzDecimal(ite.Totalpricenetwithdiscount.Text);
-					producycik.AmountWithTax = PobierzDecimal(ite.Totalpricegrosswithdiscount.Text);
-					producycik.Description = ite.Description;
-					producycik.Name = ite.Name;
-					producycik.Quantity = PobierzDecimal(ite.Quantity.Text);
-					producycik.SKU = ite.Productid.Text;
-					producycik.TaxCode = ite.Tax;
-					producycik.UnitOfMeasure = ite.Quantityunit;
-					producycik.UnitPrice = PobierzDecimal(ite.Pricenet.Text);
-					producycik.UnitPriceAfterDiscount = PobierzDecimal(ite.Pricenetwithdiscount.Text);
+					var pozycja = new DocumentItem();
+					pozycja.Amount = PobierzDecimal(ite.Totalpricenetwithdiscount.Text);
+					pozycja.AmountWithTax = PobierzDecimal(ite.Totalpricegrosswithdiscount.Text);
+					pozycja.Description = ite.Description;
+					pozycja.Name = ite.Name;
+					pozycja.Quantity = PobierzDecimal(ite.Quantity.Text);
+					pozycja.SKU = ite.Productid.Text;
+					pozycja.TaxCode = ite.Tax;
+					pozycja.UnitOfMeasure = ite.Quantityunit;
+					pozycja.UnitPrice = PobierzDecimal(ite.Pricenet.Text);
+					pozycja.UnitPriceAfterDiscount = PobierzDecimal(ite.Pricenetwithdiscount.Text);
 
-					doc.Items.Add(producycik);
+					doc.Items.Add(pozycja);
 				}
 				xmlDoc.Documents.Add(doc);
 			}

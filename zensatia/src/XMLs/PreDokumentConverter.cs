@@ -291,9 +291,9 @@ namespace zensatia.XMLs
             // The currency is set only for non-PLN codes, compared case-insensitively. PLN or a
             // blank code leaves Waluta at its default, which the rest of the system treats as
             // domestic.
-            string misco = xml.InvoiceHeader.InvoiceCurrency;
-            if (!string.IsNullOrWhiteSpace(misco) && (misco.ToUpper() != "PLN"))
-                p_dokument.Waluta = misco;
+            string waluta = xml.InvoiceHeader.InvoiceCurrency;
+            if (!string.IsNullOrWhiteSpace(waluta) && (waluta.ToUpper() != "PLN"))
+                p_dokument.Waluta = waluta;
 
             // Seller fields use ?. so a missing Seller gives an empty counterparty. A missing
             // InvoiceParties still throws.
@@ -615,9 +615,9 @@ namespace zensatia.XMLs
                 p_dokument.RodzajPlatnosci = "Kredyt kupiecki";
 
             // The same currency rule as for Comarch XL: PLN or blank keeps the default.
-            string misco = xml.InvoiceHeader.InvoiceCurrency;
-            if (!string.IsNullOrWhiteSpace(misco) && (misco.ToUpper() != "PLN"))
-                p_dokument.Waluta = misco;
+            string waluta = xml.InvoiceHeader.InvoiceCurrency;
+            if (!string.IsNullOrWhiteSpace(waluta) && (waluta.ToUpper() != "PLN"))
+                p_dokument.Waluta = waluta;
 
             p_dokument.Klient = new PreKlient()
             {
