@@ -38,7 +38,7 @@ namespace Tests
             Directory.Delete(folder, true);
         }
 
-        private T K<T>(string nazwa) where T : Control => (T)okno.Controls.Find(nazwa, true)[0];
+        private T Kontrolka<T>(string nazwa) where T : Control => (T)okno.Controls.Find(nazwa, true)[0];
 
         private static IEnumerable<Control> Wszystkie(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Wszystkie(x)));
 
@@ -71,7 +71,7 @@ namespace Tests
                     }
                 };
                 zegar.Start();
-                K<Button>(przycisk).PerformClick();
+                Kontrolka<Button>(przycisk).PerformClick();
             }
             return tytuly;
         }
@@ -84,7 +84,7 @@ namespace Tests
         {
             okno = new FormSchematImportu();
             okno.Show();
-            K<RadioButton>(radio).Checked = true;
+            Kontrolka<RadioButton>(radio).Checked = true;
             Kliknij("buttonDalej1");
             var ustawienia = typeof(FormSchematImportu).Assembly.GetType("zensatia.Properties.Settings");
             ustawienia.GetProperty("lastRootFolder").SetValue(ustawienia.GetProperty("Default").GetValue(null), zrodlo);
@@ -93,7 +93,7 @@ namespace Tests
 
         private List<string> Zapisz(string nazwa)
         {
-            K<TextBox>("textBoxNazwaSchematu").Text = nazwa;
+            Kontrolka<TextBox>("textBoxNazwaSchematu").Text = nazwa;
             zapisane.Add(nazwa);
             return Kliknij("buttonDalej5");
         }
@@ -104,7 +104,7 @@ namespace Tests
                 return (SchematImportu)new XmlSerializer(typeof(SchematImportu)).Deserialize(plik);
         }
 
-        private string[] Kolumny() => K<DataGridView>("dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray();
+        private string[] Kolumny() => Kontrolka<DataGridView>("dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray();
 
         private static string Nazwa() => "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
@@ -117,14 +117,14 @@ namespace Tests
             foreach (var (radio, typ, zrodlo) in typy)
             {
                 Nowy(radio, zrodlo);
-                Assert.Equal(zrodlo, K<TextBox>("textBoxSciezka").Text);
+                Assert.Equal(zrodlo, Kontrolka<TextBox>("textBoxSciezka").Text);
                 Kliknij("buttonDalej2");
                 if (typ != ETypPliku.XML)
                 {
                     Assert.Equal(new[] { "Symbol", "Ilość", "Klient-Symbol" }, Kolumny());
                     Kliknij("buttonDalej3");
                 }
-                Assert.Equal(3, K<TabControl>("tabControl1").SelectedIndex);
+                Assert.Equal(3, Kontrolka<TabControl>("tabControl1").SelectedIndex);
                 Kliknij("buttonDalej4");
                 string nazwa = Nazwa();
                 Assert.Equal(new[] { "Zapisano schemat" }, Zapisz(nazwa));
@@ -178,14 +178,14 @@ FTPServer(('127.0.0.1', port), h).serve_forever()";
         {
             okno = new FormSchematImportu();
             okno.Show();
-            K<RadioButton>("radioButton1Plik1Dok").Checked = true;
+            Kontrolka<RadioButton>("radioButton1Plik1Dok").Checked = true;
             Kliknij("buttonDalej1");
-            K<CheckBox>("checkBoxFTP").Checked = true;
-            K<TextBox>("textBoxFTP_Serwer").Text = "127.0.0.1:" + port;
-            K<TextBox>("textBoxFTP_Katalog").Text = "/in";
-            K<TextBox>("textBoxFTP_User").Text = "jan";
-            K<TextBox>("textBoxFTP_Password").Text = "haslo";
-            K<CheckBox>("checkBoxFTP_SSL").Checked = ssl;
+            Kontrolka<CheckBox>("checkBoxFTP").Checked = true;
+            Kontrolka<TextBox>("textBoxFTP_Serwer").Text = "127.0.0.1:" + port;
+            Kontrolka<TextBox>("textBoxFTP_Katalog").Text = "/in";
+            Kontrolka<TextBox>("textBoxFTP_User").Text = "jan";
+            Kontrolka<TextBox>("textBoxFTP_Password").Text = "haslo";
+            Kontrolka<CheckBox>("checkBoxFTP_SSL").Checked = ssl;
             Assert.Equal(new[] { "Połączono" }, Kliknij("buttonFTP_Polacz"));
         }
 
@@ -213,9 +213,9 @@ FTPServer(('127.0.0.1', port), h).serve_forever()";
                     okno.Dispose();
                     okno = new FormSchematImportu(s);
                     okno.Show();
-                    Assert.True(K<CheckBox>("checkBoxFTP").Checked);
+                    Assert.True(Kontrolka<CheckBox>("checkBoxFTP").Checked);
                     Assert.Equal(new[] { "Połączono" }, Kliknij("buttonDalej1"));
-                    Assert.Equal("Połączono", K<Label>("labelStatusPolaczeniaFTP").Text);
+                    Assert.Equal("Połączono", Kontrolka<Label>("labelStatusPolaczeniaFTP").Text);
                 }
                 finally
                 {
@@ -280,17 +280,17 @@ FTPServer(('127.0.0.1', port), h).serve_forever()";
             foreach (var (radio, znak) in separatory)
             {
                 File.WriteAllText(plik, string.Join(znak.ToString(), "Symbol", "Nazwa", "Ilość", "Kontrahent") + "\n" + string.Join(znak.ToString(), "'TW" + znak + "1'", "Towar", "2", "KH1") + "\n");
-                K<RadioButton>(radio).Checked = true;
-                K<TextBox>("textBoxCsvSepRecznyKolumn").Text = znak.ToString();
-                K<CheckBox>("checkBoxCsvPierwszyJakoNaglowek").Checked = false;
+                Kontrolka<RadioButton>(radio).Checked = true;
+                Kontrolka<TextBox>("textBoxCsvSepRecznyKolumn").Text = znak.ToString();
+                Kontrolka<CheckBox>("checkBoxCsvPierwszyJakoNaglowek").Checked = false;
                 Kliknij("buttonWczytajCSV");
                 Assert.Equal(new[] { "Column1", "Column2", "Column3", "Column4" }, Kolumny());
-                K<CheckBox>("checkBoxCsvPierwszyJakoNaglowek").Checked = true;
+                Kontrolka<CheckBox>("checkBoxCsvPierwszyJakoNaglowek").Checked = true;
                 Kliknij("buttonWczytajCSV");
                 Assert.Equal(new[] { "Symbol", "Nazwa", "Ilość", "Kontrahent" }, Kolumny());
             }
 
-            var pola = K<DataGridView>("dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1]).ToList();
+            var pola = Kontrolka<DataGridView>("dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1]).ToList();
             Assert.Equal(new object[] { EPoleSchematu.Towar_Symbol, EPoleSchematu.Towar_Nazwa, EPoleSchematu.Pozycja_Ilosc, EPoleSchematu.Pomin }, pola.Select(c => c.Value));
             pola[3].Value = EPoleSchematu.Klient_Symbol;
             Kliknij("buttonDalej3");
@@ -321,7 +321,7 @@ FTPServer(('127.0.0.1', port), h).serve_forever()";
             }
             Nowy("radioButton1Plik1Dok", folder);
             Kliknij("buttonDalej2");
-            var arkusze = K<ComboBox>("comboBoxArkuszExcela");
+            var arkusze = Kontrolka<ComboBox>("comboBoxArkuszExcela");
             Assert.Equal(new[] { "Naglowki", "Pozycje", "Pusty" }, arkusze.Items.Cast<string>());
             Assert.Empty(new CzytaczCsvExcel().WczytajExcel(Path.Combine(folder, "dok.xlsx"), 3).Columns);
             Assert.Equal(new[] { "Numer" }, Kolumny());
@@ -346,25 +346,25 @@ FTPServer(('127.0.0.1', port), h).serve_forever()";
             Kliknij("buttonDalej3");
 
             NormeTorCore erp = UstawieniaGlobalne.ERPHelper;
-            var magazyny = K<ComboBox>("comboBoxMagazyn");
-            var waluty = K<ComboBox>("comboBoxWaluta");
-            var kategorie = K<ComboBox>("comboBoxKategoria");
+            var magazyny = Kontrolka<ComboBox>("comboBoxMagazyn");
+            var waluty = Kontrolka<ComboBox>("comboBoxWaluta");
+            var kategorie = Kontrolka<ComboBox>("comboBoxKategoria");
             Assert.Equal(erp.Magazyny().Select(m => m.Symbol), magazyny.Items.Cast<Magazyn>().Select(m => m.Symbol));
             Assert.Equal(erp.Waluty().Select(w => w.Symbol), waluty.Items.Cast<Waluta>().Select(w => w.Symbol));
             Assert.Equal(erp.KategorieDokumentow().Select(k => k.Nazwa), kategorie.Items.Cast<KategoriaDokumentu>().Select(k => k.Nazwa));
             Assert.Equal("PLN", waluty.Text);
 
-            var typy = K<ComboBox>("comboBoxTypDokumentu");
+            var typy = Kontrolka<ComboBox>("comboBoxTypDokumentu");
             typy.SelectedItem = TypyDokumentow_HandloMag.PW;
-            Assert.Equal((true, false, false), (K<CheckBox>("checkBoxUsuwajPoprzedniePW").Enabled, K<CheckBox>("checkBoxRezerwujStanyZK").Enabled, K<CheckBox>("checkBoxPomijajRezerwacje").Enabled));
+            Assert.Equal((true, false, false), (Kontrolka<CheckBox>("checkBoxUsuwajPoprzedniePW").Enabled, Kontrolka<CheckBox>("checkBoxRezerwujStanyZK").Enabled, Kontrolka<CheckBox>("checkBoxPomijajRezerwacje").Enabled));
             typy.SelectedItem = TypyDokumentow_HandloMag.ZK;
-            Assert.Equal((false, true, false), (K<CheckBox>("checkBoxUsuwajPoprzedniePW").Enabled, K<CheckBox>("checkBoxRezerwujStanyZK").Enabled, K<CheckBox>("checkBoxPomijajRezerwacje").Enabled));
-            K<CheckBox>("checkBoxRezerwujStanyZK").Checked = true;
+            Assert.Equal((false, true, false), (Kontrolka<CheckBox>("checkBoxUsuwajPoprzedniePW").Enabled, Kontrolka<CheckBox>("checkBoxRezerwujStanyZK").Enabled, Kontrolka<CheckBox>("checkBoxPomijajRezerwacje").Enabled));
+            Kontrolka<CheckBox>("checkBoxRezerwujStanyZK").Checked = true;
             magazyny.SelectedIndex = magazyny.Items.Count - 1;
             kategorie.SelectedIndex = kategorie.Items.Count - 1;
-            K<ComboBox>("comboBoxSkutekMagazynowy").SelectedItem = SkutkiMagazynowe.Wycofaj;
-            K<ComboBox>("comboBoxRodzajTransakcjiVat").SelectedItem = RodzajTransakcjiVatPoleWyboru.SP_WDT;
-            K<RadioButton>("radioButtonLiczWgCenBrutto").Checked = true;
+            Kontrolka<ComboBox>("comboBoxSkutekMagazynowy").SelectedItem = SkutkiMagazynowe.Wycofaj;
+            Kontrolka<ComboBox>("comboBoxRodzajTransakcjiVat").SelectedItem = RodzajTransakcjiVatPoleWyboru.SP_WDT;
+            Kontrolka<RadioButton>("radioButtonLiczWgCenBrutto").Checked = true;
             Kliknij("buttonDalej4");
             string nazwa = Nazwa();
             Assert.Equal(new[] { "Zapisano schemat" }, Zapisz(nazwa));
@@ -383,12 +383,12 @@ FTPServer(('127.0.0.1', port), h).serve_forever()";
             Kliknij("buttonDalej3");
             Kliknij("buttonDalej4");
             string nazwa = Nazwa();
-            K<ComboBox>("comboBoxRozpTowarow").SelectedItem = RozpoznawanieTowarow.KodKreskowy;
+            Kontrolka<ComboBox>("comboBoxRozpTowarow").SelectedItem = RozpoznawanieTowarow.KodKreskowy;
             Assert.Equal(new[] { "Błędne pole" }, Zapisz(nazwa));
             Assert.False(File.Exists(UstawieniaGlobalne.FolderSchematow + nazwa + ".xml"));
 
-            K<ComboBox>("comboBoxRozpTowarow").SelectedItem = RozpoznawanieTowarow.Dowolne;
-            K<ComboBox>("comboBoxRozpKontrahentow").SelectedItem = RozpoznawanieKlientow.Dowolne;
+            Kontrolka<ComboBox>("comboBoxRozpTowarow").SelectedItem = RozpoznawanieTowarow.Dowolne;
+            Kontrolka<ComboBox>("comboBoxRozpKontrahentow").SelectedItem = RozpoznawanieKlientow.Dowolne;
             Assert.Equal(new[] { "Zapisano schemat" }, Zapisz(nazwa));
             SchematImportu s = Wczytaj(nazwa);
             Assert.Equal((ERozpoznajTowarWg.Dowolne, ERozpoznajKontrahentaWg.Dowolne), (s.RozpoznawanieTowarow, s.RozpoznawanieKontrahentow));
@@ -411,11 +411,11 @@ FTPServer(('127.0.0.1', port), h).serve_forever()";
 
             Assert.Equal(new[] { "Towary" }, Kliknij("buttonWybierzTowar", "TW1"));
             Assert.Equal(new[] { "Kontrahenci" }, Kliknij("buttonWybierzKontrahenta", "KH1"));
-            Assert.Equal(("TW1", "KH1"), (K<TextBox>("textBoxSymbolTowaru").Text, K<TextBox>("textBoxSymbolKontrahenta").Text));
+            Assert.Equal(("TW1", "KH1"), (Kontrolka<TextBox>("textBoxSymbolTowaru").Text, Kontrolka<TextBox>("textBoxSymbolKontrahenta").Text));
             Kliknij("buttonDalej3");
             Kliknij("buttonDalej4");
-            Assert.False(K<ComboBox>("comboBoxRozpTowarow").Enabled || K<ComboBox>("comboBoxRozpKontrahentow").Enabled);
-            K<ComboBox>("comboBoxRozpTowarow").SelectedItem = RozpoznawanieTowarow.NazwaTw;
+            Assert.False(Kontrolka<ComboBox>("comboBoxRozpTowarow").Enabled || Kontrolka<ComboBox>("comboBoxRozpKontrahentow").Enabled);
+            Kontrolka<ComboBox>("comboBoxRozpTowarow").SelectedItem = RozpoznawanieTowarow.NazwaTw;
             string nazwa = Nazwa();
             Assert.Equal(new[] { "Zapisano schemat" }, Zapisz(nazwa));
 
@@ -449,29 +449,29 @@ FTPServer(('127.0.0.1', port), h).serve_forever()";
             File.WriteAllText(Path.Combine(folder, "dok.csv"), "Symbol,Ilość,Klient-Symbol\nTW1,2,KH1\n");
             Nowy("radioButton1Plik1Dok", folder);
             Kliknij("buttonDalej2");
-            K<RadioButton>("radioButtonPrzecinek").Checked = true;
+            Kontrolka<RadioButton>("radioButtonPrzecinek").Checked = true;
             Kliknij("buttonWczytajCSV");
             Kliknij("buttonDalej3");
-            K<ComboBox>("comboBoxTypDokumentu").SelectedItem = TypyDokumentow_HandloMag.ZK;
-            K<CheckBox>("checkBoxRezerwujStanyZK").Checked = true;
-            K<RadioButton>("radioButtonLiczWgCenBrutto").Checked = true;
+            Kontrolka<ComboBox>("comboBoxTypDokumentu").SelectedItem = TypyDokumentow_HandloMag.ZK;
+            Kontrolka<CheckBox>("checkBoxRezerwujStanyZK").Checked = true;
+            Kontrolka<RadioButton>("radioButtonLiczWgCenBrutto").Checked = true;
             Kliknij("buttonDalej4");
-            K<CheckBox>("checkBoxKhNieDodawajAutomatycznie").Checked = true;
+            Kontrolka<CheckBox>("checkBoxKhNieDodawajAutomatycznie").Checked = true;
             string nazwa = Nazwa();
             Zapisz(nazwa);
             okno.Dispose();
 
             okno = new FormSchematImportu(Wczytaj(nazwa));
             okno.Show();
-            Assert.True(K<RadioButton>("radioButton1Plik1Dok").Checked);
-            Assert.Equal((folder, nazwa, ","), (K<TextBox>("textBoxSciezka").Text, K<TextBox>("textBoxNazwaSchematu").Text, K<TextBox>("textBoxCsvSepRecznyKolumn").Text));
-            Assert.Equal(TypyDokumentow_HandloMag.ZK, K<ComboBox>("comboBoxTypDokumentu").SelectedItem);
-            Assert.True(K<CheckBox>("checkBoxRezerwujStanyZK").Checked && K<RadioButton>("radioButtonLiczWgCenBrutto").Checked && K<CheckBox>("checkBoxKhNieDodawajAutomatycznie").Checked);
+            Assert.True(Kontrolka<RadioButton>("radioButton1Plik1Dok").Checked);
+            Assert.Equal((folder, nazwa, ","), (Kontrolka<TextBox>("textBoxSciezka").Text, Kontrolka<TextBox>("textBoxNazwaSchematu").Text, Kontrolka<TextBox>("textBoxCsvSepRecznyKolumn").Text));
+            Assert.Equal(TypyDokumentow_HandloMag.ZK, Kontrolka<ComboBox>("comboBoxTypDokumentu").SelectedItem);
+            Assert.True(Kontrolka<CheckBox>("checkBoxRezerwujStanyZK").Checked && Kontrolka<RadioButton>("radioButtonLiczWgCenBrutto").Checked && Kontrolka<CheckBox>("checkBoxKhNieDodawajAutomatycznie").Checked);
             Kliknij("buttonDalej1");
             Kliknij("buttonDalej2");
-            Assert.Equal(new object[] { EPoleSchematu.Towar_Symbol, EPoleSchematu.Pozycja_Ilosc, EPoleSchematu.Klient_Symbol }, K<DataGridView>("dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+            Assert.Equal(new object[] { EPoleSchematu.Towar_Symbol, EPoleSchematu.Pozycja_Ilosc, EPoleSchematu.Klient_Symbol }, Kontrolka<DataGridView>("dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
             Kliknij("buttonDalej3");
-            K<RadioButton>("radioButtonLiczWgCenNetto").Checked = true;
+            Kontrolka<RadioButton>("radioButtonLiczWgCenNetto").Checked = true;
             Kliknij("buttonDalej4");
             Assert.Equal(new[] { "Zapisano schemat" }, Kliknij("buttonDalej5"));
 
