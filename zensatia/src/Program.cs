@@ -12,14 +12,14 @@ namespace zensatia
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            using (FormStarter starter = new FormStarter())
+            using (FormStarter b = new FormStarter())
             {
-                if (starter.ShowDialog() == DialogResult.OK)
+                if (b.ShowDialog() == DialogResult.OK)
                 {
                     // The starter's mode and NIP are read but not used further; a cancelled dialog
                     // ends the program.
-                    string tryb = starter.demo;
-                    string nip_licencji = starter.nip;
+                    string tryb = b.demo;
+                    string nip_licencji = b.nip;
                 }
                 else
                     return;
